@@ -1,0 +1,53 @@
+namespace Novell.Collaboration.UX.Converters
+{
+    using Novell.Collaboration.UX.Properties;
+    using System;
+    using System.Windows;
+    using System.Windows.Data;
+
+    /// <summary>
+    /// Formats a DateTime by age: time for today, a label for under a day ago, weekday for under a
+    /// week, month and day for this year, otherwise a resource-defined format.
+    /// </summary>
+    public class SmartDate : IValueConverter
+    {
+        /// <summary>
+        /// Values that are not a DateTime pass through unchanged.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            object result = value;
+            if (value is DateTime)
+            {
+                DateTime time = (DateTime) value;
+                DateTime now = DateTime.Now;
+                TimeSpan span = now.Subtract(time);
+                if (time.Date.Equals(now.Date))
+                {
+                    return time.ToString("t", culture);
+                }
+                // Reached only for earlier calendar days, e.g. 23:00 yesterday seen at 09:00 today
+                // (10 hours). A future date on another day also falls here.
+                if (span.TotalDays < 1.0)
+                {
+                    return Resources.SmartDate_Yesterday;
+                }
+                if (span.TotalDays < 7.0)
+                {
+                    return time.ToString("dddd", culture);
+                }
+                if (time.Year == now.Year)
+                {
+                    return time.ToString("M", culture);
+                }
+                return time.ToString(Resources.SmartDate_ShortMonth_DateFormat, culture);
+            }
+            return result;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

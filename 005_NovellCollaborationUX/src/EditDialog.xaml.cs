@@ -1,0 +1,58 @@
+using Novell.Collaboration;
+using System.Windows;
+using System.Windows.Input;
+
+namespace Novell.Collaboration.UX
+{
+	public partial class EditDialog : Window
+	{
+		public static RoutedCommand Accept = new RoutedCommand();
+
+		public delegate void EditorChangesAcceptedHandler(Editor editor);
+		private EditorChangesAcceptedHandler ah = null;
+		
+		public EditDialog()
+		{
+			InitializeComponent();
+		}
+
+		public Editor Editor
+		{
+			get { return _editor; }
+		}
+
+		public event EditorChangesAcceptedHandler EditorChangesAccepted
+		{
+			// Explicit accessors keep handlers in one private delegate that OnAccept invokes.
+			add { ah = (EditorChangesAcceptedHandler)System.Delegate.Combine(ah, value); }
+			remove { ah = (EditorChangesAcceptedHandler)System.Delegate.Remove(ah, value); }
+		}
+
+		private void CanAccept(object sender, CanExecuteRoutedEventArgs e)
+		{
+			// Accept stays disabled when both title and description are read-only, since nothing
+			// could change.
+			e.CanExecute = !_editor.IsTitleReadOnly || !_editor.IsDescriptionReadOnly;
+		}
+
+		private void OnAccept(object sender, ExecutedRoutedEventArgs e)
+		{
+			// Listeners run before Close, so they can still read the editor's fields.
+			if (ah != null)
+				ah(this.Editor);
+
+			this.Close();
+		}
+
+		private void OnClose(object sender, ExecutedRoutedEventArgs e)
+		{
+			this.Close();
+		}
+
+		private void OnWindowLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			// DragMove replaces the missing title bar for moving the window.
+			DragMove();
+		}
+	}
+}

@@ -1,0 +1,209 @@
+namespace Novell.Collaboration.UX
+{
+    using Novell.Collaboration.Core;
+    using Novell.Collaboration.Core.Recent;
+    using Novell.Collaboration.Model;
+    using Novell.Collaboration.Model.Impl;
+    using Novell.Collaboration.UX.Util;
+    using Novell.Collaboration.UX.ViewModel;
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Input;
+    using System.Windows.Markup;
+
+    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+    public class SaveDialog : Window, IComponentConnector
+    {
+        internal ToggleButton toggle;
+        private bool _contentLoaded;
+        protected SaveDialogViewModel _model;
+        protected double? _expandHeight;
+        protected double? _collapseHeight;
+        public static RoutedCommand Accept = new RoutedCommand();
+
+        public SaveDialog(ICollection<OnDemandProvider> providers, FileExtensionFilter[] extensions, RecentActivityManager recentMgr, Provider srcProvider, Document srcDocument, string filename)
+        {
+            this._model = new SaveDialogViewModel(providers, extensions, recentMgr, srcProvider, srcDocument, filename);
+            base.DataContext = this._model;
+            this.InitializeComponent();
+        }
+
+        private void CanAccept(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = (((this._model.FileName != null) && (this._model.FileName.Length > 0)) && (this._model.Location != null));
+        }
+
+        [DebuggerNonUserCode]
+        internal Delegate _CreateDelegate(Type delegateType, string handler)
+        {
+            return Delegate.CreateDelegate(delegateType, this, handler);
+        }
+
+        [DebuggerNonUserCode]
+        public void InitializeComponent()
+        {
+            if (!this._contentLoaded)
+            {
+                this._contentLoaded = true;
+                Application.LoadComponent(this, new Uri("/Novell.Collaboration.UX;component/savedialog.xaml", UriKind.Relative));
+            }
+        }
+
+        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
+        void IComponentConnector.Connect(int connectionId, object target)
+        {
+            switch (connectionId)
+            {
+                case 1:
+                    ((CommandBinding)target).CanExecute += new CanExecuteRoutedEventHandler(this.CanAccept);
+                    ((CommandBinding)target).Executed += new ExecutedRoutedEventHandler(this.OnAccept);
+                    return;
+
+                case 2:
+                    ((ComboBox)target).SelectionChanged += new SelectionChangedEventHandler(this.OnLocationChanged);
+                    return;
+
+                case 3:
+                    this.toggle = (ToggleButton)target;
+                    this.toggle.Click += new RoutedEventHandler(this.OnShowAdditionalProperties);
+                    return;
+            }
+            this._contentLoaded = true;
+        }
+
+        private void OnAccept(object sender, ExecutedRoutedEventArgs e)
+        {
+            base.DialogResult = true;
+        }
+
+        private void OnLocationChanged(object sender, SelectionChangedEventArgs e)
+        {
+            CommandManager.InvalidateRequerySuggested();
+            if ((e.AddedItems.Count > 0) && (e.AddedItems[0] is ViewModel.SaveLocation.BrowseLocation))
+            {
+                SelectFolder folder = new SelectFolder(this._model.Provider);
+                folder.Owner = this;
+                bool? nullable = folder.ShowDialog();
+                if (nullable.HasValue && nullable.Value)
+                {
+                    this._model.SetBrowseLocation(this._model.Provider, folder.Folder);
+                }
+                else
+                {
+                    this._model.Location = this._model.Locations[0];
+                }
+            }
+        }
+
+        private void OnShowAdditionalProperties(object sender, RoutedEventArgs e)
+        {
+            ToggleButton button = sender as ToggleButton;
+            bool? isChecked = button.IsChecked;
+            bool isExpanding = isChecked.Value;
+            bool isManualSize = base.SizeToContent == SizeToContent.Manual;
+            if (isExpanding)
+            {
+                if (isManualSize)
+                {
+                    this._collapseHeight = new double?(base.Height);
+                }
+                if (this._expandHeight.HasValue)
+                {
+                    base.SizeToContent = SizeToContent.Manual;
+                    base.Height = this._expandHeight.Value;
+                }
+                else
+                {
+                    base.SizeToContent = SizeToContent.Height;
+                }
+            }
+            else
+            {
+                if (isManualSize)
+                {
+                    this._expandHeight = new double?(base.Height);
+                }
+                if (this._collapseHeight.HasValue)
+                {
+                    base.SizeToContent = SizeToContent.Manual;
+                    base.Height = this._collapseHeight.Value;
+                }
+                else
+                {
+                    base.SizeToContent = SizeToContent.Height;
+                }
+            }
+        }
+
+        public Provider Provider
+        {
+            get
+            {
+                return this._model.Provider;
+            }
+        }
+
+        public Location Location
+        {
+            get
+            {
+                return ((this._model.Location != null) ? this._model.Location.Location : null);
+            }
+        }
+
+        public string FileName
+        {
+            get
+            {
+                return this._model.ResultFileName;
+            }
+            set
+            {
+                this._model.InitialFileName = value;
+            }
+        }
+
+        public FileExtensionFilter Extension
+        {
+            get
+            {
+                return this._model.ExtensionFilter;
+            }
+        }
+
+        public DocumentUpdate AdditionalProperties
+        {
+            get
+            {
+                DocumentUpdate update = new DocumentUpdate();
+                if ((this._model.Title != null) && (this._model.Title.Length > 0))
+                {
+                    update.Title = this._model.Title;
+                }
+                if ((this._model.Description != null) && (this._model.Description.Length > 0))
+                {
+                    update.Description = new PlainTextContent(this._model.Description);
+                }
+                return update;
+            }
+        }
+
+        public RecentActivityManager RecentManager
+        {
+            get
+            {
+                return this._model.RecentManager;
+            }
+            set
+            {
+                this._model.RecentManager = value;
+            }
+        }
+    }
+}
