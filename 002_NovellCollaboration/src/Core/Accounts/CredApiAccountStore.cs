@@ -5,6 +5,7 @@ namespace Novell.Collaboration.Core.Accounts
     using System.Runtime.InteropServices;
     using log4net;
     using System;
+    using Novell.Collaboration.Model;
 
     /*
      Abstraction of credential store to persist user accounts for servers with which the add-in interacts.

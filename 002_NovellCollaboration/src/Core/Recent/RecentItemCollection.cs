@@ -54,6 +54,27 @@ namespace Novell.Collaboration.Core.Recent
       get { return _items.Find(doc => doc.Key == key); }
     }
 
+    /// <summary>
+    /// Stores the item newest first, in place of any entry with the same Key. With updateOnly an
+    /// absent key is not added and null comes back; otherwise the stored item is returned.
+    /// </summary>
+    public RecentItemType AddOrUpdate(RecentItemType item, bool updateOnly)
+    {
+      int index = _items.FindIndex(doc => doc.Key == item.Key);
+      if (index < 0 && updateOnly)
+        return null;
+
+      if (index >= 0)
+        _items.RemoveAt(index);
+      _items.Insert(0, item);
+      Prune();
+
+      if (CollectionChanged != null)
+        CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+
+      return item;
+    }
+
     public RecentItemType Update(RecentItemType update)
     {
       return AddOrUpdate(update, true);

@@ -34,6 +34,7 @@ namespace Novell.Collaboration.Model.Impl
         /// </summary>
         public virtual UserBrief User { get { return new UserBriefImpl(_account.UserName); } }
         public virtual List<Folder> ReadFolders(string parentId) { return new List<Folder>(); }
+        public virtual List<Folder> ReadFoldersById(IEnumerable<string> folderIds) { return new List<Folder>(); }
         public virtual List<DocumentBrief> ListDocuments(string folderId, string[] extensions) { return new List<DocumentBrief>(); }
         public virtual List<DocumentBrief> Search(string searchString, string[] extensions) { return new List<DocumentBrief>(); }
         /// <summary>
@@ -42,6 +43,7 @@ namespace Novell.Collaboration.Model.Impl
         /// </summary>
         public virtual Document GetDocument(string docId) { throw new DocumentNotFoundException(docId, "Document does not exist"); }
         public virtual void UpdateDocument(string docId, DocumentUpdate update) { }
+        public virtual Document CreateDocument(string folderId, string filename, string filepath, DocumentUpdate info, CreateMode mode) { throw new LocationNotFoundException(folderId, "Folder does not exist", null); }
 
         public virtual Stream OpenFile(string docId, string versionKey) { throw new DocumentNotFoundException(docId, "Document does not exist"); }
         public virtual void SaveFile(string docId, string path, string version) { throw new DocumentNotFoundException(docId, "Document does not exist"); }
