@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Novell.Collaboration.Tests
 {
+	[Collection("AppFiles")]
 	public class StorageTests : IDisposable
 	{
 		public StorageTests()
