@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 
 using Novell.Collaboration.GroupWise.Service;
-using Novell.Collaboration.Logging;
 using Novell.Collaboration.Model;
 using Novell.Collaboration.Model.Impl;
 using Novell.Collaboration.Model.Exceptions;
@@ -55,7 +54,7 @@ namespace Novell.Collaboration.GroupWise {
 			if (!url.Contains(":" + builder.Port)) {
 				builder.Port = DEFAULT_PORT;
 			}
-			if (builder.Path == null || builder.Path.Length == 0) {
+			if (builder.Path == null || builder.Path.Trim('/').Length == 0) {
 				builder.Path = DEFAULT_PATH;
 			} else if (!builder.Path.EndsWith(DEFAULT_PATH)) {
 				builder.Path += DEFAULT_PATH;
@@ -97,7 +96,7 @@ namespace Novell.Collaboration.GroupWise {
 				folders = ReadRootFolders();
 			} else if (parent.Type == GwFolderId.FolderType.Folder) {
 				folders = ReadGwFolders(parent.Id);
-			} else if (parent.Type == GwFolderId.FolderType.Library) {
+			} else if (parent.Type == GwFolderId.FolderType.Libraries) {
 				folders = ReadLibraries();
 			} else {
 				// documents aren't folders.
@@ -346,7 +345,7 @@ namespace Novell.Collaboration.GroupWise {
 			IEnumerable <Service.Version> versions = _gw.GetItems(id.DocumentId, null, -1).Cast<Service.Version>();
 			
 			// Collaboration Share sorts descending by base version number..
-			List<Version> ret = versions.OrderByDescending((v)=>v.versionNumber).Select((v) => (Version) new GwVersion(id.WithVersionNumber(v.versionNumber), doc, v)).ToList<Version>();
+			List<Version> ret = versions.OrderByDescending((v)=>v.versionNumber).Select((v) => (Version) new GwVersion(new GwDocumentId(id.LibraryId, id.DocumentNumber, v.versionNumber), doc, v)).ToList<Version>();
 			return ret;
 		}
 	}

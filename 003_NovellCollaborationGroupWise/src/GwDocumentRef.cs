@@ -24,13 +24,13 @@ namespace Novell.Collaboration.GroupWise
 			_doc = doc;
 			GwDocumentId.VersionType vt = GwDocumentId.VersionType.Specific;
 		
-			// A matched document number signals we're referencing the current version
+			// A matched version number signals we're referencing the current version
 			// No point in forcing clients to make us re-resolve its version number
-			if(doc.documentNumber == doc.currentVersion)
+			if(doc.versionNumber == doc.currentVersion)
 			{
 				vt = GwDocumentId.VersionType.Current;
 			}
-			else if(doc.documentNumber == doc.officialVersion)
+			else if(doc.versionNumber == doc.officialVersion)
 			{
 				vt = GwDocumentId.VersionType.Official;
 			}
@@ -83,7 +83,7 @@ namespace Novell.Collaboration.GroupWise
 				// NOTE: This has potential to be tagged as a user library, which 
 				// will have a different documents root node path than a 
 				// specehdisked library
-				return new LocationImpl(_doc.library.displayName);
+				return new GwLibraryLocation(_id.LibraryId, _doc.library.displayName);
 			}
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using Novell.Collaboration.Model.Exceptions;
-using Novell.Collaboration.Common.Proxy;
 
 namespace Novell.Collaboration.GroupWise
 {

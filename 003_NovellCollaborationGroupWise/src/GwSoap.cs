@@ -56,7 +56,7 @@ namespace Novell.Collaboration.GroupWise
 
         public string CreateDocument(string library, string subject, string filename)
         {
-            var doc = new GwDocument();
+            var doc = new Service.Document();
             // Only the extension is sent, without its dot: "report.odt" gives "odt". A filename
             // with no extension yields an empty extension, and Substring(1) then throws.
             doc.filename = Path.GetExtension(filename).Substring(1);

@@ -13,10 +13,10 @@ namespace Novell.Collaboration.GroupWise
     internal class GwVersion : Novell.Collaboration.Model.Version
     {
         protected GwDocumentId _id;
-        protected GwDocument _doc;
+        protected Service.Document _doc;
         protected Version _ver;
 
-        public GwVersion(GwDocumentId id, GwDocument doc, Version ver)
+        public GwVersion(GwDocumentId id, Service.Document doc, Version ver)
         {
             _id = id;
             _doc = doc;
@@ -35,12 +35,12 @@ namespace Novell.Collaboration.GroupWise
         {
             get
             {
-                // Only the document's official version counts as checked in; every other version,
-                // including older ones, reports CheckedOut.
+                // Only the document's official version counts as official; every other version,
+                // including older ones, reports Draft.
                 if (_ver.versionNumber == _doc.officialVersion) {
-                    return VersionStatus.CheckedIn;
+                    return VersionStatus.Official;
                 }
-                return VersionStatus.CheckedOut;
+                return VersionStatus.Draft;
             }
         }
     }
