@@ -18,11 +18,11 @@ namespace Novell.Collaboration.Vibe
 				switch (_description.format)
 				{
 				case 0:
-					return Novell.Collaboration.Model.TextFormat.PlainText;
+					return Novell.Collaboration.Model.TextFormat.Text;
 				case 1:
 					return Novell.Collaboration.Model.TextFormat.Html;
 				default:
-					return Novell.Collaboration.Model.TextFormat.PlainText;
+					return Novell.Collaboration.Model.TextFormat.Text;
 				}
 			}
 		}

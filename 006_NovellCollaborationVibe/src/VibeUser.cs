@@ -27,7 +27,7 @@ namespace Novell.Collaboration.Vibe
 				{
 					if (pair.name == "mobilePhone")
 					{
-						_phonelist.Add(new PhoneNumberImpl(PhoneType.Cell, pair.value));
+						_phonelist.Add(new PhoneNumberImpl(PhoneType.Mobile, pair.value));
 					}
 					else if (pair.name == "workPhone")
 					{

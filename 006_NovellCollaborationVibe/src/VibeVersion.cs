@@ -57,11 +57,11 @@ namespace Novell.Collaboration.Vibe
 				switch(_version.status)
 				{
 				case 1:
-					return VersionStatus.Pending;
+					return VersionStatus.Official;
 				case 2:
-					return VersionStatus.Approved;
+					return VersionStatus.Draft;
 				case 3:
-					return VersionStatus.Rejected;
+					return VersionStatus.Obsolete;
 				case 0:
 					return VersionStatus.None;
 				default:

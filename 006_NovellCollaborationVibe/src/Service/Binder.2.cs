@@ -2,13 +2,7 @@ namespace Novell.Collaboration.Vibe.Service {
     using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://ws.remoting.teaming.kablink.org/v1")]
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(ReleaseInfo))]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(Rss))]
     public partial class Binder {
     }
 }

@@ -4,7 +4,7 @@ namespace Novell.Collaboration.Vibe.Service {
     using System.Xml.Serialization;
 
 
-    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [ServiceContractAttribute(Namespace="http://ws.remoting.teaming.kablink.org/v1", ConfigurationName="Service.TeamingServiceSoap")]
     [XmlSerializerFormatAttribute(Style=OperationFormatStyle.Rpc, SupportFaults=true, Use=OperationFormatUse.Encoded)]
     [ServiceKnownTypeAttribute(typeof(DefinableEntity))]

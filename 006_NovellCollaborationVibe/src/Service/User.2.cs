@@ -2,12 +2,6 @@ namespace Novell.Collaboration.Vibe.Service {
     using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://ws.remoting.teaming.kablink.org/v1")]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(ExternalUserInfo))]
     public partial class User {
     }
 }

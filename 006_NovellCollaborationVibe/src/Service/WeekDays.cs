@@ -3,7 +3,6 @@ namespace Novell.Collaboration.Vibe.Service {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
     [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/XMLSchema.xsd", IncludeInSchema=false)]
     public enum WeekDays {
         

@@ -1,0 +1,24 @@
+namespace Novell.Collaboration.Vibe.Service {
+    using System;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://ws.remoting.teaming.kablink.org/v1")]
+    public partial class AttachmentsField {
+        
+        private Attachment[] attachmentsField;
+        
+        [System.Xml.Serialization.SoapElementAttribute(IsNullable=true)]
+        public Attachment[] attachments {
+            get {
+                return this.attachmentsField;
+            }
+            set {
+                this.attachmentsField = value;
+            }
+        }
+    }
+}
