@@ -93,8 +93,8 @@ namespace Novell.Collaboration.OfficeAddin
 		private static string BuildPipeName( string appName )
 		{
 			// This must match the name the plug-in listens on. The user name keeps one channel per
-			// user, e.g. "{user}/Novell.Collaboration.OfficeAddin.Excel".
-			return String.Format( "{0}/Novell.Collaboration.OfficeAddin.{1}", Environment.UserName, appName );
+			// user, e.g. "{user}.Novell.Collaboration.OfficeAddin.Excel"; a pipe name may not hold '/'.
+			return String.Format( "{0}.Novell.Collaboration.OfficeAddin.{1}", Environment.UserName, appName );
 		}
 	}
 }

@@ -5,10 +5,8 @@ using System.Windows.Media.Imaging;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Novell.Collaboration.OfficeAddin.App;
-using Novell.Collaboration.Core.Configuration;
 using Novell.Collaboration.Core.Files;
 using Novell.Collaboration.Model;
-using Novell.Collaboration.Util;
 
 namespace Novell.Collaboration.OfficeAddin
 {

@@ -1,6 +1,5 @@
 using Novell.Collaboration.Model;
 using Novell.Collaboration.UX.Util;
-using Novell.Collaboration.Util;
 using Novell.Collaboration.UX.ViewModel.SaveLocation;
 
 namespace Novell.Collaboration.UX

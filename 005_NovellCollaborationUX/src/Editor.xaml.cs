@@ -13,6 +13,12 @@ namespace Novell.Collaboration.UX
 	/// </summary>
 	public partial class Editor : UserControl
 	{
+		public Editor()
+		{
+			InitializeComponent();
+			html.SelectionChanged += OnDocumentStateChanged;
+		}
+
 		protected void UpdateToolbarState()
 		{
 			// We have to walk through the toolbar items to figure out which

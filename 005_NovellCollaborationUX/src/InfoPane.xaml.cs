@@ -4,13 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Novell.Collaboration.Client;
 using Novell.Collaboration.UX.Commands;
 using Novell.Collaboration.UX.ViewModel;
 using Novell.Collaboration.Model;
 using Novell.Collaboration.Model.Impl;
 using Novell.Collaboration.UX.Properties;
-using Novell.Collaboration.UX.Themes;
 using System.Windows.Controls.Primitives;
 using Novell.Collaboration.UX.Converters;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Novell.Collaboration.Core;
 using Novell.Collaboration.Core.Recent;
 using Novell.Collaboration.Model;
-using Novell.Collaboration.Util;
 using Novell.Collaboration.UX.Util;
 using Novell.Collaboration.UX.ViewModel;
 using Novell.Collaboration.UX.ViewModel.FolderTree;

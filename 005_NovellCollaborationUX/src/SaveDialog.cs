@@ -17,11 +17,8 @@ namespace Novell.Collaboration.UX
     using System.Windows.Input;
     using System.Windows.Markup;
 
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class SaveDialog : Window, IComponentConnector
+    public partial class SaveDialog : Window
     {
-        internal ToggleButton toggle;
-        private bool _contentLoaded;
         protected SaveDialogViewModel _model;
         protected double? _expandHeight;
         protected double? _collapseHeight;
@@ -37,44 +34,6 @@ namespace Novell.Collaboration.UX
         private void CanAccept(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = (((this._model.FileName != null) && (this._model.FileName.Length > 0)) && (this._model.Location != null));
-        }
-
-        [DebuggerNonUserCode]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Application.LoadComponent(this, new Uri("/Novell.Collaboration.UX;component/savedialog.xaml", UriKind.Relative));
-            }
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((CommandBinding)target).CanExecute += new CanExecuteRoutedEventHandler(this.CanAccept);
-                    ((CommandBinding)target).Executed += new ExecutedRoutedEventHandler(this.OnAccept);
-                    return;
-
-                case 2:
-                    ((ComboBox)target).SelectionChanged += new SelectionChangedEventHandler(this.OnLocationChanged);
-                    return;
-
-                case 3:
-                    this.toggle = (ToggleButton)target;
-                    this.toggle.Click += new RoutedEventHandler(this.OnShowAdditionalProperties);
-                    return;
-            }
-            this._contentLoaded = true;
         }
 
         private void OnAccept(object sender, ExecutedRoutedEventArgs e)

@@ -11,10 +11,8 @@ namespace Novell.Collaboration.UX
     using System.Windows.Input;
     using System.Windows.Markup;
 
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class SelectFolder : Window, IComponentConnector
+    public partial class SelectFolder : Window
     {
-        private bool _contentLoaded;
         protected SelectFolderViewModel _model;
         public static RoutedCommand Accept = new RoutedCommand();
 
@@ -28,39 +26,6 @@ namespace Novell.Collaboration.UX
         private void CanAccept(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = ((this._model.SelectedFolder != null) && (this._model.SelectedFolder.Location != null));
-        }
-
-        [DebuggerNonUserCode]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Application.LoadComponent(this, new Uri("/Novell.Collaboration.UX;component/selectfolder.xaml", UriKind.Relative));
-            }
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((CommandBinding)target).CanExecute += new CanExecuteRoutedEventHandler(this.CanAccept);
-                    ((CommandBinding)target).Executed += new ExecutedRoutedEventHandler(this.OnAccept);
-                    return;
-
-                case 2:
-                    ((System.Windows.Controls.TreeView)target).SelectedItemChanged += new RoutedPropertyChangedEventHandler<object>(this.OnFolderSelected);
-                    return;
-            }
-            this._contentLoaded = true;
         }
 
         private void OnAccept(object sender, ExecutedRoutedEventArgs e)

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System;
 using System.Windows;
-using Novell.Collaboration.Client;
 using Novell.Collaboration.UX.Commands;
 using Novell.Collaboration.UX.ViewModel;
 using System.Diagnostics;

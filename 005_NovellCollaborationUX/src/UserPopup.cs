@@ -12,11 +12,8 @@ namespace Novell.Collaboration.UX
     using System.Windows.Input;
     using System.Windows.Markup;
 
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class UserPopup : System.Windows.Controls.Primitives.Popup, IComponentConnector
+    public partial class UserPopup : System.Windows.Controls.Primitives.Popup
     {
-        internal UserDetails _details;
-        private bool _contentLoaded;
         protected UserDetailsViewModel _model;
 
         public UserPopup(Provider provider)
@@ -34,38 +31,6 @@ namespace Novell.Collaboration.UX
                     CommandManager.InvalidateRequerySuggested();
                 });
             }
-        }
-
-        [DebuggerNonUserCode]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Application.LoadComponent(this, new Uri("/Novell.Collaboration.UX;component/userpopup.xaml", UriKind.Relative));
-            }
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((CommandBinding)target).Executed += new ExecutedRoutedEventHandler(this.OnClose);
-                    return;
-
-                case 2:
-                    this._details = (UserDetails)target;
-                    return;
-            }
-            this._contentLoaded = true;
         }
 
         private void OnClose(object sender, RoutedEventArgs e)

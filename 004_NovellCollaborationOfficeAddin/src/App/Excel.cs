@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 using Mos = Microsoft.Office.Interop.Excel;
-using Novell.Collaboration.Core.Logging;
 using Novell.Collaboration.UX.Util;
-using Osp = Novell.Collaboration.Office;
 
 namespace Novell.Collaboration.OfficeAddin.App
 {
@@ -15,6 +13,21 @@ namespace Novell.Collaboration.OfficeAddin.App
     internal class Excel : BaseOfficeApp
     {
         private Mos.Application _excel;
+
+        public Excel(Mos.Application excel) : base("Excel")
+        {
+            _excel = excel;
+            _excel.WorkbookOpen += OnWorkbookOpen;
+            _excel.WorkbookBeforeClose += OnWorkbookBeforeClose;
+            _excel.WorkbookDeactivate += OnWorkbookDeactivate;
+            _excel.WorkbookActivate += OnWorkbookActivate;
+            _excel.WindowDeactivate += OnWindowDeactivate;
+            _excel.WindowActivate += OnWindowActivate;
+            _excel.NewWorkbook += OnNewWorkbook;
+            _excel.WorkbookBeforeSave += OnWorkbookBeforeSave;
+            _excel.WorkbookAfterSave += OnWorkbookAfterSave;
+            _excel.ProtectedViewWindowOpen += OnWorkbookOpenProtected;
+        }
 
         /// <summary>
         /// Linear scan of the open workbooks; returns null when no workbook's FullName matches
@@ -61,7 +74,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         {
             // Filters come from Excel's own file dialog of the given type, so the list follows
             // what this Excel install offers.
-            FileExtensionFilter[] extensions = OfficeFileFilter.Wrap(_excel[dtype].Filters);
+            FileExtensionFilter[] extensions = OfficeFileFilter.Wrap(_excel.get_FileDialog(dtype).Filters);
             //now that we've qualified newer formats, we should filter out
             //any relevant older format extensions for SaveAs dialogs.
             if (dtype == MsoFileDialogType.msoFileDialogSaveAs)
@@ -106,7 +119,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         {
             // Reports the user-interface language, not the editing language, so localized text
             // follows the Excel menus.
-            get { return _excel.LanguageSettings[MsoAppLanguageID.msoLanguageIDUI]; }
+            get { return _excel.LanguageSettings.get_LanguageID(MsoAppLanguageID.msoLanguageIDUI); }
         }
         public override Dictionary<string, int> SaveFormats
         {

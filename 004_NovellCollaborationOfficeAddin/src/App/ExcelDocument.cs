@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Excel = Microsoft.Office.Interop.Excel;
+using MsExcel = Microsoft.Office.Interop.Excel;
 using System.IO;
 using Microsoft.Office.Core;
 using Novell.Collaboration.UX.Util;
@@ -12,8 +12,8 @@ namespace Novell.Collaboration.OfficeAddin.App
 	/// </summary>
 	class ExcelDocument : OfficeDocument
 	{
-		public const int DefaultSaveFormat = (int)Excel.XlFileFormat.xlOpenXMLWorkbook;
-		protected Excel.Workbook _doc;
+		public const int DefaultSaveFormat = (int)MsExcel.XlFileFormat.xlOpenXMLWorkbook;
+		protected MsExcel.Workbook _doc;
 
 		/// <summary>
 		/// Keys are extension lists joined with commas, for example "htm,html". SaveAs looks them
@@ -27,30 +27,30 @@ namespace Novell.Collaboration.OfficeAddin.App
 				if (_saveformats == null)
 				{
 					_saveformats = new Dictionary<string, int>();
-					_saveformats.Add("csv", (int)Excel.XlFileFormat.xlCSV);
-					_saveformats.Add("slk", (int)Excel.XlFileFormat.xlSYLK);
-					_saveformats.Add("dif", (int)Excel.XlFileFormat.xlDIF);
-					_saveformats.Add("xlt", (int)Excel.XlFileFormat.xlTemplate);
-					_saveformats.Add("xla", (int)Excel.XlFileFormat.xlAddIn);
-					_saveformats.Add("prn", (int)Excel.XlFileFormat.xlTextPrinter);
-					_saveformats.Add("htm,html", (int)Excel.XlFileFormat.xlHtml);
-					_saveformats.Add("mht,mhtml", (int)Excel.XlFileFormat.xlWebArchive);
-					_saveformats.Add("xlsb", (int)Excel.XlFileFormat.xlExcel12);
-					_saveformats.Add("xlsx", (int)Excel.XlFileFormat.xlOpenXMLWorkbook);
-					_saveformats.Add("xlsm", (int)Excel.XlFileFormat.xlOpenXMLWorkbookMacroEnabled);
-					_saveformats.Add("xltm", (int)Excel.XlFileFormat.xlOpenXMLTemplateMacroEnabled);
-					_saveformats.Add("xltx", (int)Excel.XlFileFormat.xlOpenXMLTemplate);
-					_saveformats.Add("xlam", (int)Excel.XlFileFormat.xlOpenXMLAddIn);
-					_saveformats.Add("xls", (int)Excel.XlFileFormat.xlExcel8);
-					_saveformats.Add("ods", (int)Excel.XlFileFormat.xlOpenDocumentSpreadsheet);
-					_saveformats.Add("txt", (int)Excel.XlFileFormat.xlCurrentPlatformText);
+					_saveformats.Add("csv", (int)MsExcel.XlFileFormat.xlCSV);
+					_saveformats.Add("slk", (int)MsExcel.XlFileFormat.xlSYLK);
+					_saveformats.Add("dif", (int)MsExcel.XlFileFormat.xlDIF);
+					_saveformats.Add("xlt", (int)MsExcel.XlFileFormat.xlTemplate);
+					_saveformats.Add("xla", (int)MsExcel.XlFileFormat.xlAddIn);
+					_saveformats.Add("prn", (int)MsExcel.XlFileFormat.xlTextPrinter);
+					_saveformats.Add("htm,html", (int)MsExcel.XlFileFormat.xlHtml);
+					_saveformats.Add("mht,mhtml", (int)MsExcel.XlFileFormat.xlWebArchive);
+					_saveformats.Add("xlsb", (int)MsExcel.XlFileFormat.xlExcel12);
+					_saveformats.Add("xlsx", (int)MsExcel.XlFileFormat.xlOpenXMLWorkbook);
+					_saveformats.Add("xlsm", (int)MsExcel.XlFileFormat.xlOpenXMLWorkbookMacroEnabled);
+					_saveformats.Add("xltm", (int)MsExcel.XlFileFormat.xlOpenXMLTemplateMacroEnabled);
+					_saveformats.Add("xltx", (int)MsExcel.XlFileFormat.xlOpenXMLTemplate);
+					_saveformats.Add("xlam", (int)MsExcel.XlFileFormat.xlOpenXMLAddIn);
+					_saveformats.Add("xls", (int)MsExcel.XlFileFormat.xlExcel8);
+					_saveformats.Add("ods", (int)MsExcel.XlFileFormat.xlOpenDocumentSpreadsheet);
+					_saveformats.Add("txt", (int)MsExcel.XlFileFormat.xlCurrentPlatformText);
 				}
 
 				return _saveformats;
 			}
 		}
 
-		public ExcelDocument(Excel.Workbook doc)
+		public ExcelDocument(MsExcel.Workbook doc)
 		{
 			_doc = doc;
 		}
@@ -77,7 +77,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 		public void Close()
 		{
-			((Excel._Workbook)_doc).Close(Excel.XlSaveAction.xlDoNotSaveChanges,
+			((MsExcel._Workbook)_doc).Close(MsExcel.XlSaveAction.xlDoNotSaveChanges,
 				System.Reflection.Missing.Value,
 				System.Reflection.Missing.Value
 				);
@@ -143,7 +143,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 				System.Reflection.Missing.Value,
 				System.Reflection.Missing.Value,
 				System.Reflection.Missing.Value,
-				Excel.XlSaveAsAccessMode.xlNoChange,
+				MsExcel.XlSaveAsAccessMode.xlNoChange,
 				System.Reflection.Missing.Value,
 				false,
 				System.Reflection.Missing.Value,

@@ -31,11 +31,11 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 		public string AppName { get { return _appName; } }
 		/// <summary>
-		/// For example "jsmith/Novell.Collaboration.OfficeAddin.Excel". The user name keeps
-		/// different users' pipes apart.
+		/// For example "jsmith.Novell.Collaboration.OfficeAddin.Excel". The user name keeps
+		/// different users' pipes apart; a pipe name may not hold '/'.
 		/// </summary>
 		public string PipeName { get { return string.Format(
-			@"{0}/{1}.{2}", Environment.UserName, typeof(IpcServer).Assembly.GetName().Name, AppName
+			@"{0}.{1}.{2}", Environment.UserName, typeof(IpcServer).Assembly.GetName().Name, AppName
 			); } }
 
 		public event Action<string> IpcOpenDocument;

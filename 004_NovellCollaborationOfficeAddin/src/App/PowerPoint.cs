@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 using Mop = Microsoft.Office.Interop.PowerPoint;
-using Novell.Collaboration.Core.Logging;
 using Novell.Collaboration.UX.Util;
-using Osp = Novell.Collaboration.Office;
 
 namespace Novell.Collaboration.OfficeAddin.App
 {
@@ -15,6 +13,20 @@ namespace Novell.Collaboration.OfficeAddin.App
     internal class PowerPoint : BaseOfficeApp
     {
         private Mop.Application _powerpoint;
+
+        public PowerPoint(Mop.Application powerpoint) : base("PowerPoint")
+        {
+            _powerpoint = powerpoint;
+            _powerpoint.WindowDeactivate += OnWindowDeactivate;
+            _powerpoint.WindowActivate += OnWindowActivate;
+            _powerpoint.PresentationOpen += OnPresenationOpen;
+            _powerpoint.AfterPresentationOpen += OnOpenPresentation;
+            _powerpoint.PresentationBeforeClose += OnPresentationBeforeClose;
+            _powerpoint.PresentationBeforeSave += OnPresentationBeforeSave;
+            _powerpoint.PresentationClose += OnPresentationClose;
+            _powerpoint.NewPresentation += OnNewPresentation;
+            _powerpoint.ProtectedViewWindowOpen += OnPresentationOpenProtected;
+        }
 
         public override OfficeDocument ActiveApplicationDocument
         {
@@ -46,7 +58,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
         public override FileExtensionFilter[] GetExtensions(MsoFileDialogType dtype)
         {
-            FileExtensionFilter[] extensions = OfficeFileFilter.Wrap(_powerpoint[dtype].Filters);
+            FileExtensionFilter[] extensions = OfficeFileFilter.Wrap(_powerpoint.get_FileDialog(dtype).Filters);
             //now that we've qualified newer formats, we should filter out
             //any relevant older format extensions for SaveAs dialogs.
             if (dtype == MsoFileDialogType.msoFileDialogSaveAs)
@@ -105,7 +117,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
         public override int LCID
         {
-            get { return _powerpoint.LanguageSettings[MsoAppLanguageID.msoLanguageIDUI]; }
+            get { return _powerpoint.LanguageSettings.get_LanguageID(MsoAppLanguageID.msoLanguageIDUI); }
         }
         public override string Name
         {

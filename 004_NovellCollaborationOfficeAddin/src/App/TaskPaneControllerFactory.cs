@@ -1,6 +1,5 @@
 using Microsoft.Office.Core;
 using System.Windows;
-using Novell.Collaboration.UX.InfoPane;
 using Novell.Collaboration.UX;
 
 namespace Novell.Collaboration.OfficeAddin.App
@@ -23,7 +22,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 		public ICTPFactory TaskPaneFactory { get { return _ctpfactory; } }
 
-		public event DialogOpeningHandler DialogOpening;
+		public event InfoPane.DialogOpeningHandler DialogOpening;
 
 		private void FireDialogOpening(Window dlg, bool modeless)
 		{

@@ -23,6 +23,20 @@ namespace Novell.Collaboration.OfficeAddin.App
 	{
 		protected MsWord.Application _word;
 		
+		#region Constructors
+		public Word(MsWord.Application word) : base("Word")
+		{
+			_word = word;
+			_word.WindowActivate += OnWindowActivate;
+			_word.WindowDeactivate += OnWindowDeactivate;
+			_word.DocumentBeforeClose += OnDocumentBeforeClose;
+			_word.DocumentBeforeSave += OnDocumentBeforeSave;
+			_word.DocumentOpen += OnDocumentOpen;
+			_word.NewDocument += OnNewDocument;
+			_word.ProtectedViewWindowOpen += OnDocumentOpenProtected;
+		}
+		#endregion
+		
 		#region Public Properties
 		
 		/// <summary>

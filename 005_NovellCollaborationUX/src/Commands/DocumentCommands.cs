@@ -1,7 +1,5 @@
 using System.Windows;
-using Novell.Collaboration.Common;
 using Novell.Collaboration.Model;
-using Novell.Collaboration.UX.Services;
 
 using log4net;
 

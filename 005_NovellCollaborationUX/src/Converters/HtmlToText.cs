@@ -27,7 +27,7 @@ namespace Novell.Collaboration.UX.Converters
 				Novell.Collaboration.Model.TextContent content = value as Novell.Collaboration.Model.TextContent;
 				switch (content.Format)
 				{
-				case Novell.Collaboration.Model.TextFormat.HTML:
+				case Novell.Collaboration.Model.TextFormat.Html:
 					// HTML Content!
 					html = content.Text;
 					break;

@@ -3,7 +3,6 @@ using System.Windows;
 using Microsoft.Office.Core;
 using System.Windows.Interop;
 using System;
-using Novell.Collaboration.UX.Plugins;
 using System.Windows.Controls;
 using Novell.Collaboration.Model;
 

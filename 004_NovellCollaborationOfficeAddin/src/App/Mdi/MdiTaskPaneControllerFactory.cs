@@ -2,7 +2,6 @@ using Microsoft.Office.Core;
 using System.Windows.Forms;
 using System.Windows;
 using log4net;
-using Novell.Collaboration.UX.InfoPane;
 using Novell.Collaboration.UX;
 
 namespace Novell.Collaboration.OfficeAddin.App.Mdi

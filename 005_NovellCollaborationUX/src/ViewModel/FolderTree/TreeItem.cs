@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Novell.Collaboration.Model;
 using Novell.Collaboration.UX.Util;
 using System.Windows;
-using Novell.Collaboration.Util;
 using Novell.Collaboration.UX.ViewModel.SaveLocation;
 
 

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Novell.Collaboration.Model;
-using Novell.Collaboration.UX.Dialogs.FileDetails.ViewModel;
 using Novell.Collaboration.UX.Util;
-using Novell.Collaboration.Util;
 using Novell.Collaboration.UX.ViewModel.FolderTree;
 
 namespace Novell.Collaboration.UX.ViewModel.SaveLocation

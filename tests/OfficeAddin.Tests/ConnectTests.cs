@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Threading;
+using Extensibility;
+using log4net.Appender;
+using log4net.Config;
+using Novell.Collaboration.Core.Accounts;
+using Novell.Collaboration.Core.Files;
+using Novell.Collaboration.GroupWise;
+using Novell.Collaboration.GroupWise.Tests;
+using Novell.Collaboration.Model;
+using Novell.Collaboration.OfficeAddin.App;
+using Xunit;
+using MsWord = Microsoft.Office.Interop.Word;
+
+namespace Novell.Collaboration.OfficeAddin.Tests
+{
+	/// <summary>
+	/// The add-in started through Connect in the stand-in Word, as Office starts it, with its own
+	/// credential store and data folders.
+	/// </summary>
+	public class ConnectTests : IDisposable
+	{
+		readonly string _credentials = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		readonly MsWord.Application _word = new MsWord.Application();
+		readonly Connect _connect = new Connect();
+
+		public ConnectTests()
+		{
+			Environment.SetEnvironmentVariable("ADVAPI32_CREDENTIALS", _credentials);
+			AppFiles.AppName = "OfficeAddinTests." + Guid.NewGuid().ToString("N");
+		}
+
+		public void Dispose()
+		{
+			Array custom = new object[0];
+			_connect.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+			Environment.SetEnvironmentVariable("ADVAPI32_CREDENTIALS", null);
+			File.Delete(_credentials);
+			foreach (string dir in new[] { AppFiles.Data, AppFiles.Temp })
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
+			string parent = Path.GetDirectoryName(AppFiles.Data);
+			if (Directory.Exists(parent) && !Directory.EnumerateFileSystemEntries(parent).Any())
+				Directory.Delete(parent);
+		}
+
+		BaseOfficeApp Start()
+		{
+			Array custom = new object[0];
+			_connect.OnConnection(_word, ext_ConnectMode.ext_cm_Startup, null, ref custom);
+			_connect.OnStartupComplete(ref custom);
+			return _connect.App;
+		}
+
+		void Shutdown()
+		{
+			Array custom = new object[0];
+			_connect.OnBeginShutdown(ref custom);
+		}
+
+		/// <summary>Runs the thread's dispatcher, as Office's message loop does, until done or timeout.</summary>
+		static bool Pump(Func<bool> done, int timeoutMs = 20000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+			while (!done() && DateTime.Now < end)
+			{
+				DispatcherFrame frame = new DispatcherFrame();
+				Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new Action(() => frame.Continue = false));
+				Dispatcher.PushFrame(frame);
+				Thread.Sleep(20);
+			}
+			return done();
+		}
+
+		[Fact]
+		public void StartRegistersTheAccountTypesAndLoadsStoredAccounts()
+		{
+			AccountManager store = new AccountManager();
+			Assert.Empty(store.Accounts);
+			store.Add(GroupWiseAccount.Create("Work", "gw.example.com", "jdoe", "secret", false));
+
+			BaseOfficeApp app = Start();
+
+			Assert.IsType<App.Word>(app);
+			Assert.All(new[] { "GroupWise", "Vibe", "Filr" }, id => Assert.True(AccountManager.IsRegistered(id)));
+			Account account = app.AccountManager.Accounts.Single();
+			Assert.Equal("Work", account.Name);
+			Assert.Same(app.OnDemandProviderFor(account), app.Providers.Single());
+			Assert.Equal("Word", app.IpcServer.AppName);
+		}
+
+		[Fact]
+		public void ShutdownStopsIpcAndHandsALeftoverTempCopyToTempCleaner()
+		{
+			MemoryAppender log = new MemoryAppender();
+			BasicConfigurator.Configure(log);
+			BaseOfficeApp app = Start();
+			ManagedFile copy = app.FileManager.OpenFile(new Model.Impl.DummyDocument(), new MemoryStream(Encoding.UTF8.GetBytes("text")));
+			// Office keeps an owner file beside an open document, so the folder can't go yet.
+			File.WriteAllText(Path.Combine(copy.TempPath, "~$owner"), "");
+
+			Shutdown();
+
+			Assert.Null(app.IpcServer);
+			string[] messages = log.GetEvents().Select(e => e.RenderedMessage).ToArray();
+			Assert.Contains("Launching temp cleaner to remove 1 temp files", messages);
+			Assert.DoesNotContain(messages, m => m.StartsWith("Unable to locate the temp cleaner") || m.StartsWith("Error starting temp cleaner"));
+		}
+
+		[Fact]
+		public void OfficeSaveOfAServerDocumentUploadsItAndCloseDropsIt()
+		{
+			using (GroupWiseServerProcess server = new GroupWiseServerProcess(
+				"user jdoe secret", "library lib1 Team", "folder 1 - Root Home", "document lib1 Plan.docx plan text"))
+			{
+				BaseOfficeApp app = Start();
+				Provider provider = GroupWiseAccount.Create("gw", server.Url, "jdoe", "secret", false).Connect();
+				Folder library = provider.ReadFolders(provider.ReadFolders(null).Single(f => f.Name == "Libraries").Id).Single();
+				Document document = provider.GetDocument(provider.ListDocuments(library.Id, null).Single().Id);
+
+				OpenDocument doc = app.OpenServerDocument(provider, document, provider.OpenFile(document.Id));
+				MsWord.Document wdoc = _word.ActiveDocument;
+				Assert.Equal(doc.Path, wdoc.FullName);
+				Assert.Same(doc, app.OpenDocumentFor(wdoc.FullName));
+
+				wdoc.TypeText("office edits");
+				bool uploaded = false;
+				app.UploadManager.UploadComplete += e => uploaded = e.Error == null;
+				wdoc.Save();
+
+				Assert.True(Pump(() => uploaded && !doc.IsSaving && !doc.IsModified));
+				Assert.Null(doc.SaveError);
+				using (StreamReader reader = new StreamReader(provider.OpenFile(document.Id)))
+					Assert.Equal("plan text\noffice edits", reader.ReadToEnd());
+
+				object missing = Type.Missing;
+				wdoc.Close(ref missing, ref missing, ref missing);
+				Assert.Null(app.OpenDocumentFor(doc.Path));
+				Assert.Null(app.FileManager.GetFile(document));
+			}
+		}
+	}
+}
