@@ -350,6 +350,8 @@ namespace Microsoft.Office.Core
 	public interface IRibbonControl
 	{
 		string Id { get; }
+		/// <summary>The control's tag attribute.</summary>
+		string Tag { get; }
 	}
 
 	#endregion

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Threading;
+using System.Xml.Linq;
 using Extensibility;
+using Microsoft.Office.Core;
 using log4net.Appender;
 using log4net.Config;
 using Novell.Collaboration.Core.Accounts;
@@ -13,6 +15,7 @@ using Novell.Collaboration.GroupWise;
 using Novell.Collaboration.GroupWise.Tests;
 using Novell.Collaboration.Model;
 using Novell.Collaboration.OfficeAddin.App;
+using Novell.Collaboration.Vibe.Tests;
 using Xunit;
 using MsWord = Microsoft.Office.Interop.Word;
 
@@ -141,6 +144,96 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 				wdoc.Close(ref missing, ref missing, ref missing);
 				Assert.Null(app.OpenDocumentFor(doc.Path));
 				Assert.Null(app.FileManager.GetFile(document));
+			}
+		}
+
+		class RibbonControl : IRibbonControl
+		{
+			public string Id { get; set; }
+			public string Tag { get; set; }
+		}
+
+		static Document VibePlan(Provider provider)
+		{
+			Folder alice = provider.ReadFolders(provider.ReadFolders(null).Single().Id).Single(f => f.Name == "Alice Smith");
+			Folder documents = provider.ReadFolders(alice.Id).Single(f => f.Name == "Documents");
+			return provider.GetDocument(provider.ListDocuments(documents.Id, null).Single(d => d.Filename == "plan.docx").Id);
+		}
+
+		[Fact]
+		public void RibbonNamesOnlyCallbacksConnectHasAndEveryLabelIsAResource()
+		{
+			Start();
+			XElement ribbon = XElement.Parse(_connect.GetCustomUI("Microsoft.Word.Document"));
+			RibbonControl recent = new RibbonControl { Id = "RecentDocuments" }, pending = new RibbonControl { Id = "Pending" };
+			XElement[] controls = ribbon.Descendants().Concat(XElement.Parse(_connect.Recent_GetContent(recent)).Descendants())
+				.Concat(XElement.Parse(_connect.Pending_GetContent(pending)).Descendants()).Concat(new[] { ribbon }).ToArray();
+
+			string[] callbacks = controls.SelectMany(c => c.Attributes()).Where(a => a.Name.LocalName.StartsWith("on") || a.Name.LocalName.StartsWith("get"))
+				.Select(a => a.Value).Distinct().ToArray();
+			Assert.All(callbacks, name => Assert.NotNull(typeof(Connect).GetMethod(name)));
+			Assert.All(controls.Where(c => c.Attribute("getLabel") != null),
+				c => Assert.False(string.IsNullOrEmpty(_connect.GetLabel(new RibbonControl { Id = c.Attribute("id").Value })), c.Attribute("id").Value));
+			Assert.Equal(new[] { "Manage", "Document", "Actions", "Settings" },
+				ribbon.Descendants(ribbon.Name.Namespace + "group").Select(g => (string)g.Attribute("label") ?? _connect.GetLabel(new RibbonControl { Id = (string)g.Attribute("id") })));
+		}
+
+		[Fact]
+		public void RecentDocumentReopensFromTheServerIntoWord()
+		{
+			using (GroupWiseServerProcess server = new GroupWiseServerProcess(
+				"user jdoe secret", "library lib1 Team", "folder 1 - Root Home", "document lib1 Plan.docx plan text"))
+			{
+				AccountManager store = new AccountManager();
+				Assert.Empty(store.Accounts);
+				store.Add(GroupWiseAccount.Create("gw", server.Url, "jdoe", "secret", false));
+				BaseOfficeApp app = Start();
+				Provider provider = app.Providers.Single().Provider;
+				Folder library = provider.ReadFolders(provider.ReadFolders(null).Single(f => f.Name == "Libraries").Id).Single();
+				app.OpenFromServer(provider, provider.ListDocuments(library.Id, null).Single().Id);
+				object missing = Type.Missing;
+				_word.ActiveDocument.Close(ref missing, ref missing, ref missing);
+				Assert.Empty(app.OpenDocuments);
+
+				XElement item = XElement.Parse(_connect.Recent_GetContent(new RibbonControl { Id = "RecentDocuments" })).Elements().Single();
+				Assert.Equal("Plan.docx", (string)item.Attribute("label"));
+				_connect.Recent_Click(new RibbonControl { Id = (string)item.Attribute("id"), Tag = (string)item.Attribute("tag") });
+
+				OpenDocument reopened = app.OpenDocuments.Single();
+				Assert.Equal(reopened.Path, _word.ActiveDocument.FullName);
+				Assert.Equal("plan text", File.ReadAllText(reopened.Path));
+			}
+		}
+
+		[Fact]
+		public void CommandBarHasTenButtonsAndEachClickRunsItsCommand()
+		{
+			using (VibeServerFixture vibe = new VibeServerFixture())
+			{
+				BaseOfficeApp app = Start();
+				CommandBarInfo bar = _connect.CommandBar;
+				Assert.Equal(new[] { "VibeOpen", "VibeSave", "VibeSaveAs", "VibeDashboard", "VibeOpenLink", "VibeCopyLink", "VibeLock", "VibeUpdate", "VibeAccounts", "VibeHelp" },
+					bar.Bar.Controls.Cast<CommandBarButton>().Select(b => b.Tag));
+				Provider provider = vibe.Connect();
+				OpenDocument doc = app.OpenFromServer(provider, VibePlan(provider).Id);
+
+				bar.CopyLink.Execute();
+				Assert.Equal(doc.Document.Url, System.Windows.Forms.Clipboard.GetText());
+
+				// Lock sets the view model's IsLocked; its change callback, which locks on the server,
+				// is WPF's part (Mono's WindowsBase raises no PropertyChangedCallback).
+				bar.Lock.Execute();
+				Assert.True(doc.IsLocked);
+
+				_word.ActiveDocument.TypeText("saved from the bar");
+				bar.Save.Execute();
+				Assert.True(Pump(() => !doc.IsModified && !doc.IsSaving && provider.GetDocument(doc.Id).Version != "1.0"));
+				using (StreamReader reader = new StreamReader(provider.OpenFile(doc.Id)))
+					Assert.Equal("the plan\nsaved from the bar", reader.ReadToEnd());
+
+				// The others open a WPF window: their dialog, or the error box where no browser starts.
+				foreach (CommandBarButton button in new[] { bar.Open, bar.SaveAs, bar.Dashboard, bar.ViewOnline, bar.Accounts, bar.Help })
+					Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(Record.Exception(() => button.Execute())).Message);
 			}
 		}
 	}

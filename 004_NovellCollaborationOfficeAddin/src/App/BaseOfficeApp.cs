@@ -3,7 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Runtime.CompilerServices;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows;
+using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using Microsoft.Office.Core;
@@ -13,6 +18,11 @@ using Novell.Collaboration.Core.Files;
 using Novell.Collaboration.Core.Recent;
 using Novell.Collaboration.GroupWise;
 using Novell.Collaboration.Model;
+using Novell.Collaboration.Model.Events;
+using Novell.Collaboration.Model.Exceptions;
+using Novell.Collaboration.OfficeAddin.Properties;
+using Novell.Collaboration.UX;
+using Novell.Collaboration.UX.Commands;
 using Novell.Collaboration.UX.Util;
 using Novell.Collaboration.Vibe;
 using log4net;
@@ -42,6 +52,9 @@ namespace Novell.Collaboration.OfficeAddin.App
 		protected Dictionary<string, OnDemandProvider> _providers = new Dictionary<string, OnDemandProvider>();
 		protected OpenDocument _active;
 		protected OpenDocument _saving;
+		protected IRibbonUI _ribbon;
+		protected HashSet<string> _trusted = new HashSet<string>();
+		private static bool _commandsBound;
 
 		#endregion
 
@@ -79,6 +92,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 			_ipc = new IpcServer(_appName);
 			_ipc.IpcOpenDocument += OnIpcOpenDocument;
+			ServicePointManager.ServerCertificateValidationCallback = OnValidateCertificate;
 		}
 
 		/// <summary>
@@ -113,7 +127,20 @@ namespace Novell.Collaboration.OfficeAddin.App
 		public TaskPaneControllerFactory TaskPaneFactory
 		{
 			get { return _taskPaneFactory; }
-			set { _taskPaneFactory = value; }
+			set
+			{
+				_taskPaneFactory = value;
+				_taskPaneFactory.DialogOpening += OnDialogOpening;
+				_taskPaneFactory.VisibilityChanged += OnTaskPaneVisibilityChanged;
+				BindTaskPaneCommands();
+			}
+		}
+
+		/// <summary>Set by the ribbon's onLoad; invalidated when the active document's state changes.</summary>
+		public IRibbonUI Ribbon
+		{
+			get { return _ribbon; }
+			set { _ribbon = value; }
 		}
 
 		/// <summary>The server documents open in the application.</summary>
@@ -197,6 +224,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 			{
 				doc = new OpenDocument(provider, document, file);
 				doc.AfterSave += OnAfterSave;
+				doc.ConflictDetected += OnConflictDetected;
 				_documents[file.FullPath] = doc;
 			}
 			OfficeDocument appdoc = OpenFile(file.FullPath, document.IsReadOnly);
@@ -245,6 +273,452 @@ namespace Novell.Collaboration.OfficeAddin.App
 				_providers[account.Id] = provider;
 			}
 			return provider;
+		}
+
+		#endregion
+
+		#region Commands
+
+		/// <summary>Downloads a server document and opens it; all but a local copy is recorded as recent.</summary>
+		public OpenDocument OpenFromServer(Provider provider, string docId)
+		{
+			Document document = provider.GetDocument(docId);
+			OpenDocument doc;
+			using (Stream content = provider.OpenFile(docId))
+				doc = OpenServerDocument(provider, document, content);
+			if (!(document is PendingDocument))
+				_recentManager.Documents.Add(provider, document, DateTime.Now);
+			return doc;
+		}
+
+		/// <summary>Runs a command; a failure is shown with its Err_ text through ErrorMessage.</summary>
+		protected void Run(Action command, string error)
+		{
+			try
+			{
+				command();
+			}
+			catch (Exception e)
+			{
+				ShowError(e, error);
+			}
+		}
+
+		/// <summary>Runs a command on the active server document, if there is one.</summary>
+		protected void RunOnActive(Action<OpenDocument> command, string error)
+		{
+			OpenDocument doc = ActiveOpenDocument;
+			if (doc != null)
+				Run(() => command(doc), error);
+		}
+
+		/// <summary>Open: the OpenDialog over every account's provider.</summary>
+		public void Open()
+		{
+			Run(() => ShowOpenDialog(null), Resources.Err_Opening_Document);
+		}
+
+		/// <summary>Save: the active server document is saved and uploaded.</summary>
+		public void Save()
+		{
+			RunOnActive(doc => SaveDocument(doc), Resources.Err_Saving_Active_Document);
+		}
+
+		/// <summary>Save As: the SaveDialog, then the document is created on the server.</summary>
+		public void SaveAs()
+		{
+			OfficeDocument appdoc = ActiveApplicationDocument;
+			if (appdoc != null)
+				Run(() => ShowSaveDialog(appdoc), Resources.Err_Saving_Active_Document_As);
+		}
+
+		/// <summary>My Dashboard: the user's own page on the active document's server, or the first account's.</summary>
+		public void ShowDashboard()
+		{
+			Run(() =>
+			{
+				OpenDocument doc = ActiveOpenDocument;
+				Provider provider = doc != null ? doc.Provider : Providers.Select(p => p.Provider).FirstOrDefault();
+				if (provider != null)
+					OpenUrl(provider.GetUser(provider.User.Id).Url);
+			}, Resources.Err_Opening_Document_Link);
+		}
+
+		/// <summary>View Online: the document's address in the browser.</summary>
+		public void ViewOnline()
+		{
+			RunOnActive(doc => OpenUrl(doc.Document.Url), Resources.Err_Opening_Document_Link);
+		}
+
+		/// <summary>Copy Link: the document's address on the clipboard.</summary>
+		public void CopyLink()
+		{
+			RunOnActive(doc => System.Windows.Forms.Clipboard.SetText(doc.Document.Url), Resources.Err_Copying_Document_Link);
+		}
+
+		/// <summary>Lock or Unlock, through the task pane's view model.</summary>
+		public void ToggleLock()
+		{
+			OpenDocument active = ActiveOpenDocument;
+			RunOnActive(doc =>
+			{
+				if (doc.CanLock)
+					doc.IsLocked = !doc.IsLocked;
+				InvalidateRibbon();
+			}, active != null && active.IsLocked ? Resources.Err_Unlocking_Document : Resources.Err_Locking_Document);
+		}
+
+		/// <summary>Update: the document checks the server for a newer version.</summary>
+		public void Update()
+		{
+			RunOnActive(doc => doc.Update(), Resources.Err_Updating_Document);
+		}
+
+		public void ShowAccounts()
+		{
+			Run(() => ShowAccountsDialog(), Resources.Err_Account_Management);
+		}
+
+		public void ShowLocalCopies()
+		{
+			Run(() => ShowManagePending(), Resources.Err_Pending_Upload_Management);
+		}
+
+		/// <summary>A local copy opens as a PendingDocument through a PendingProvider until its upload lands.</summary>
+		public void OpenPending(string key)
+		{
+			Run(() =>
+			{
+				PendingUpload upload = _uploadManager.Pending.First(u => u.Key == key);
+				Account account = _accountManager.Accounts.FirstOrDefault(a => a.Id == upload.Account);
+				if (account == null)
+				{
+					ShowError(null, string.Format(Resources.Err_Invalid_Account_For_Pending_Upload, upload.Document.Filename));
+					return;
+				}
+				PendingProvider provider = new PendingProvider(_uploadManager, account, this);
+				OpenDocument doc = OpenFromServer(provider, upload.Document.Id);
+				provider.RealProviderEstablished += real => Invoke(() => doc.Provider = real);
+			}, Resources.Err_Opening_Pending_Document);
+		}
+
+		/// <summary>
+		/// Recent Documents: reopened through its account's provider. When the account or the
+		/// document is gone it may be removed from the list.
+		/// </summary>
+		public void OpenRecent(string key)
+		{
+			RecentDocument recent = _recentManager.Documents[key];
+			Account account = recent == null ? null : _accountManager.Accounts.FirstOrDefault(a => a.Id == recent.Provider);
+			Run(() =>
+			{
+				if (account == null)
+					RemoveRecent(recent, string.Format(Resources.Err_Recent_Document_Invalid_Account, recent.Name));
+				else
+				{
+					try
+					{
+						OpenFromServer(OnDemandProviderFor(account).Provider, recent.Id);
+					}
+					catch (DocumentNotFoundException)
+					{
+						RemoveRecent(recent, string.Format(Resources.Err_Recent_Document_Not_Found, recent.Name));
+					}
+				}
+			}, Resources.Err_Opening_Recent_Document);
+		}
+
+		/// <summary>Help: the online documentation, whose address is the HelpUrl setting.</summary>
+		public void ShowHelp()
+		{
+			Run(() => OpenUrl(Settings.Default.HelpUrl), Resources.Err_Launching_Help);
+		}
+
+		public void ShowAbout()
+		{
+			Run(() => ShowAboutDialog(), Resources.Err_Help_About);
+		}
+
+		protected void OpenUrl(string url)
+		{
+			Process.Start(url);
+		}
+
+		/// <summary>Downloads a version of a document to a temp copy named after the version.</summary>
+		protected string DownloadVersion(Provider provider, Document document, string versionKey, string version)
+		{
+			string name = string.Format("{0}-v{1}{2}", Path.GetFileNameWithoutExtension(document.Filename), version, Path.GetExtension(document.Filename));
+			using (Stream content = provider.OpenFile(document.Id, versionKey))
+				return _fileManager.NewFile(name, content).FullPath;
+		}
+
+		/// <summary>The server's current version replaces the local copy of the document.</summary>
+		protected void ReloadFromServer(OpenDocument doc)
+		{
+			Provider provider = doc.Provider;
+			string id = doc.Id;
+			OfficeDocument appdoc = doc.AppDoc;
+			OnDocumentClosed(doc.Path);
+			if (appdoc != null)
+				appdoc.Close();
+			OpenFromServer(provider, id);
+		}
+
+		protected void InvalidateRibbon()
+		{
+			if (_ribbon != null)
+				_ribbon.Invalidate();
+		}
+
+		#endregion
+
+		#region Dialogs
+
+		/// <summary>The dialogs' providers show Connecting while they connect on the application's thread.</summary>
+		private List<OnDemandProvider> DialogProviders()
+		{
+			List<OnDemandProvider> providers = Providers.ToList();
+			foreach (OnDemandProvider provider in providers)
+				provider.ConnectFunction = ConnectShowingProgress;
+			return providers;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Provider ConnectShowingProgress(Account account)
+		{
+			if (!_dispatcher.CheckAccess())
+				return account.Connect();
+			Connecting dlg = new Connecting(account);
+			OnDialogOpening(dlg, false);
+			dlg.ShowDialog();
+			if (dlg.Error != null)
+				throw dlg.Error;
+			return dlg.Provider;
+		}
+
+		/// <summary>A server certificate with errors is accepted once CertificateError is continued; AlwaysTrust keeps it for the session.</summary>
+		private bool OnValidateCertificate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors errors)
+		{
+			if (errors == SslPolicyErrors.None || _trusted.Contains(cert.GetCertHashString()))
+				return true;
+			bool trust = false;
+			_dispatcher.Invoke(new Action(() => trust = ShowCertificateError(cert, chain, errors)));
+			return trust;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool ShowCertificateError(X509Certificate cert, X509Chain chain, SslPolicyErrors errors)
+		{
+			CertificateError dlg = new CertificateError(cert, chain, errors);
+			OnDialogOpening(dlg, false);
+			bool trust = dlg.ShowDialog() == true;
+			if (trust && dlg.AlwaysTrust)
+				_trusted.Add(cert.GetCertHashString());
+			return trust;
+		}
+
+		/// <summary>Every dialog is owned by the application's window.</summary>
+		private void OnDialogOpening(Window dlg, bool modeless)
+		{
+			new WindowInteropHelper(dlg).Owner = ActiveWindow;
+		}
+
+		/// <summary>The active document's pane keeps the visibility the user chose, and the ribbon's toggle follows.</summary>
+		private void OnTaskPaneVisibilityChanged(CustomTaskPane ctp)
+		{
+			OpenDocument doc = ActiveOpenDocument;
+			if (doc != null && doc.TaskPane != null && doc.TaskPane.TaskPane == ctp)
+				doc.TaskPane.OnVisibilityChanged(ctp.Visible);
+			InvalidateRibbon();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowError(Exception e, string generic)
+		{
+			if (e != null)
+				_log.Error(generic, e);
+			MessageBox.Show(ErrorMessage.ForException(e, generic), Resources.Err_Caption, MessageBoxButton.OK, MessageBoxImage.Error);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RemoveRecent(RecentDocument recent, string error)
+		{
+			string prompt = error + Environment.NewLine + Resources.Recent_Document_Remove_Prompt;
+			if (MessageBox.Show(prompt, Resources.Err_Caption, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+				_recentManager.Documents.Remove(recent);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowOpenDialog(PersistentLocation location)
+		{
+			OpenDialog dlg = new OpenDialog(DialogProviders(), GetExtensions(MsoFileDialogType.msoFileDialogOpen), _recentManager);
+			OnDialogOpening(dlg, false);
+			if (location != null)
+				dlg.NavigateTo(location);
+			if (dlg.ShowDialog() == true)
+				OpenFromServer(dlg.Provider, dlg.SelectedItem.Id);
+		}
+
+		/// <summary>
+		/// Saves the document into a temp folder in the chosen format and creates it on the server,
+		/// asking through DuplicateDialog how to go on when the name is taken. The created document
+		/// is tracked in place of the one it was saved from.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowSaveDialog(OfficeDocument appdoc)
+		{
+			string oldpath = appdoc.FullPath;
+			OpenDocument source = OpenDocumentFor(oldpath);
+			SaveDialog dlg = new SaveDialog(DialogProviders(), GetExtensions(MsoFileDialogType.msoFileDialogSaveAs), _recentManager,
+				source == null ? null : source.Provider, source == null ? null : source.Document, appdoc.FileName);
+			OnDialogOpening(dlg, false);
+			if (dlg.ShowDialog() != true)
+				return;
+
+			ManagedFile file = _fileManager.NewFile(dlg.FileName);
+			bool exported;
+			appdoc.SaveAs(file.FullPath, dlg.Extension, out exported);
+			Document document = null;
+			CreateMode mode = CreateMode.CreateNew;
+			while (document == null)
+			{
+				try
+				{
+					document = dlg.Provider.CreateDocument(dlg.Location.Id, dlg.FileName, file.FullPath, dlg.AdditionalProperties, mode);
+				}
+				catch (DuplicateFileException)
+				{
+					DuplicateDialog duplicate = new DuplicateDialog(dlg.FileName, dlg.Location.Name);
+					OnDialogOpening(duplicate, false);
+					if (duplicate.ShowDialog() != true)
+						return;
+					mode = duplicate.CreateMode;
+				}
+			}
+			_recentManager.Documents.Add(dlg.Provider, document, DateTime.Now);
+			if (exported)
+				return;
+
+			OnDocumentClosed(oldpath);
+			OpenDocument doc = new OpenDocument(dlg.Provider, document, _fileManager.UpdateFile(file, document));
+			doc.AppDoc = ActiveApplicationDocument;
+			doc.AfterSave += OnAfterSave;
+			doc.ConflictDetected += OnConflictDetected;
+			_documents[doc.Path] = doc;
+			OpenTaskPane(doc);
+			OnDocumentActivated(doc.Path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowAccountsDialog()
+		{
+			Accounts dlg = new Accounts(_accountManager);
+			OnDialogOpening(dlg, false);
+			dlg.ShowDialog();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowManagePending()
+		{
+			ManagePending dlg = new ManagePending(_uploadManager, this);
+			OnDialogOpening(dlg, false);
+			dlg.ShowDialog();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowAboutDialog()
+		{
+			AboutDialog dlg = new AboutDialog();
+			OnDialogOpening(dlg, false);
+			dlg.ShowDialog();
+		}
+
+		/// <summary>Conflicts: ConflictDialog, then merge, merge and review, update or overwrite.</summary>
+		private void OnConflictDetected(object sender, ConflictDetectedEventArgs e)
+		{
+			Invoke(() => ResolveConflict((OpenDocument)sender, e));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResolveConflict(OpenDocument doc, ConflictDetectedEventArgs e)
+		{
+			ConflictDialog dlg = new ConflictDialog(e, doc.CanMerge);
+			OnDialogOpening(dlg, false);
+			if (dlg.ShowDialog() != true)
+				return;
+			ConflictAction action = dlg.Resolution;
+			try
+			{
+				if (action == ConflictAction.Update)
+					ReloadFromServer(doc);
+				else if (action == ConflictAction.Overwrite)
+					SaveDocument(doc, true);
+				else
+				{
+					Provider provider = doc.Provider;
+					Document baseline = doc.Document;
+					string server = DownloadVersion(provider, doc.Conflict, null, doc.Conflict.Version);
+					doc.Merge(server, action == ConflictAction.MergeAndReview, true,
+						() => DownloadVersion(provider, baseline, baseline.VersionKey, baseline.Version));
+				}
+			}
+			catch (Exception ex)
+			{
+				ShowError(ex, action == ConflictAction.Update ? Resources.Err_Updating_Conflicted_Document
+					: action == ConflictAction.Overwrite ? Resources.Err_Overwriting_Document : Resources.Err_Merging_Document);
+			}
+		}
+
+		/// <summary>
+		/// Binds the task pane's application commands (005 Commands.ApplicationCommands) for every
+		/// InfoPane: document link, location, and a version's open, compare and promote.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void BindTaskPaneCommands()
+		{
+			if (_commandsBound)
+				return;
+			_commandsBound = true;
+			Bind(UX.Commands.ApplicationCommands.OpenDocumentLink, e =>
+				OpenUrl(((DocumentCommandArgs)e.Parameter).Document.Url), Resources.Err_Opening_Document_Link);
+			Bind(UX.Commands.ApplicationCommands.OpenLocation, e =>
+			{
+				LocationCommandArgs args = (LocationCommandArgs)e.Parameter;
+				ShowOpenDialog(new PersistentLocation { Account = args.Provider.Account.Id, Location = args.Location });
+			}, Resources.Err_Opening_Location);
+			Bind(UX.Commands.ApplicationCommands.OpenVersion, e =>
+			{
+				VersionCommandArgs args = (VersionCommandArgs)e.Parameter;
+				Document document = args.Document ?? ActiveOpenDocument.Document;
+				OpenFile(DownloadVersion(args.Provider, document, args.Version.Id, args.Version.Version), true);
+			}, Resources.Err_Opening_Document_Version);
+			Bind(UX.Commands.ApplicationCommands.CompareVersion, e =>
+			{
+				VersionCommandArgs args = (VersionCommandArgs)e.Parameter;
+				OpenDocumentById(args.Document.Id).Compare(DownloadVersion(args.Provider, args.Document, args.Version.Id, args.Version.Version));
+			}, Resources.Err_Comparing_Document_Version);
+			Bind(UX.Commands.ApplicationCommands.PromoteVersionToCurrent, e =>
+			{
+				VersionCommandArgs args = (VersionCommandArgs)e.Parameter;
+				args.Provider.PromoteVersionToCurrent(args.Version.Id);
+				ReloadFromServer(OpenDocumentById(args.Document.Id));
+			}, Resources.Err_Promoting_Document_Version);
+		}
+
+		private void Bind(RoutedCommand command, Action<ExecutedRoutedEventArgs> execute, string error)
+		{
+			CommandManager.RegisterClassCommandBinding(typeof(InfoPane), new CommandBinding(command,
+				(sender, e) =>
+				{
+					try { execute(e); }
+					catch (Exception ex) { ShowError(ex, error); }
+				},
+				CanExecuteCommand));
+		}
+
+		private static void CanExecuteCommand(object sender, CanExecuteRoutedEventArgs e)
+		{
+			e.CanExecute = e.Parameter is ProviderCommandArgs;
 		}
 
 		#endregion
@@ -299,6 +773,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 					doc.AppDoc = ActiveApplicationDocument;
 				doc.OnActivated();
 			}
+			InvalidateRibbon();
 		}
 
 		/// <summary>A modified server document gets the SavePrompt; unless cancelled it is then closed.</summary>
@@ -354,9 +829,11 @@ namespace Novell.Collaboration.OfficeAddin.App
 			{
 				_documents.Remove(path);
 				doc.AfterSave -= OnAfterSave;
+				doc.ConflictDetected -= OnConflictDetected;
 				if (_active == doc)
 					_active = null;
 				doc.OnClosed(_fileManager);
+				InvalidateRibbon();
 			}
 		}
 
@@ -404,10 +881,11 @@ namespace Novell.Collaboration.OfficeAddin.App
 					if (e.Error == null)
 					{
 						doc.ManagedFile.UpdateHash();
-						doc.ApplyUpdatedDocument(e.Result);
+						doc.Document = e.Result;
 					}
 					else
 						doc.SaveError = ErrorMessage.ForException(e.Error, Properties.Resources.Err_Saving_Active_Document);
+					InvalidateRibbon();
 				}
 			});
 		}

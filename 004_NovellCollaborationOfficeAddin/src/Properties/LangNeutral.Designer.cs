@@ -83,7 +83,7 @@ namespace Novell.Collaboration.OfficeAddin.Properties {
         ///    &lt;tabs&gt;
         ///      &lt;tab id=&quot;TabOpenVibe&quot; label=&quot;Vibe&quot; keytip=&quot;$#2^&quot;&gt;
         ///        &lt;group id=&quot;GrpManageVibe&quot; keytip=&quot;$^&quot; label=&quot;Manage&quot;&gt;
-        ///          &lt;button id=&quot;BtnLoadVibe&quot; getPressed=&quot;OpenVibe_IsPinned&quot; onAction=&quot;OpenVibe_ToggleVisible&quot; imageMso=&quot;ChartLayout&quot; label=&quot;Open Vibe&quot; keytip=&quot;$m&quot; size=&quot;large&quot; description=&quot;Display the Vibe collaboration panel.&quot; /&gt;
+        ///          &lt;toggleButton id=&quot;BtnLoadVibe&quot; getPressed=&quot;OpenVibe_IsPinned&quot; onAction=&quot;OpenVibe_ToggleVisible&quot; imageMso=&quot;ChartLayout&quot; label=&quot;Open Vibe&quot; keytip=&quot;$m&quot; size=&quot;large&quot; description=&quot;Display the Vibe collaboration panel.&quot; /&gt;
         ///        &lt;/group&gt;
         ///      [rest of string was truncated]&quot;;.
         /// </summary>
