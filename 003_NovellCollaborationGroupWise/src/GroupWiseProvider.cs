@@ -42,8 +42,8 @@ namespace Novell.Collaboration.GroupWise {
 		public static Uri BuildUri(string url) {
 			UriBuilder builder = new UriBuilder(url);
 			// UriBuilder treats a url with no scheme oddly, so the url is rebuilt with https in
-			// front whenever it does not begin with the scheme UriBuilder reported.
-			if (!url.StartsWith(builder.Scheme)) {
+			// front whenever it does not begin with the scheme UriBuilder reported and "://".
+			if (!url.StartsWith(builder.Scheme + "://")) {
 				builder = new UriBuilder(string.Format("{0}://{1}", HTTPS_SCHEME, url));
 			}
 			if (builder.Scheme == null || builder.Scheme.Length == 0) {

@@ -135,9 +135,8 @@ namespace Novell.Collaboration.GroupWise
                 throw new GroupWiseServiceException(res.status);
             }
 
-            // Unlike the folder and library lists, this can return null when the server sends no
-            // items.
-            return res.items;
+            // Like the folder and library lists, an empty result comes back as an empty list.
+            return res.items ?? new Item[0];
         }
 
         public Item GetLibraryItem(string library, uint? docNum, string version)
@@ -256,7 +255,7 @@ namespace Novell.Collaboration.GroupWise
             var itemlist = ReadCursor(cursor.Value, container, count, forward, seek);
             offset = itemlist.offset;
             count = itemlist.count;
-            return itemlist.item;
+            return itemlist.item ?? new Item[0];
         }
 
         public IEnumerable<Item> StreamedSearch(string container, Filter filter, int count, ref string lastHitId)

@@ -77,8 +77,11 @@ namespace Novell.Collaboration.GroupWise.Tests
 		[Fact]
 		public void ConnectionUriGetsSchemePortAndPath()
 		{
-			Assert.Equal("https://gw.example.com:7191/soap", AccountManager.Create("GroupWise", "gw", "gw.example.com", "jdoe", "x", false).ConnectionUri.ToString());
-			Assert.Equal("http://gw.example.com:8080/soap", AccountManager.Create("GroupWise", "gw", "http://gw.example.com:8080", "jdoe", "x", false).ConnectionUri.ToString());
+			Func<string, string> uri = url => AccountManager.Create("GroupWise", "gw", url, "jdoe", "x", false).ConnectionUri.ToString();
+			foreach (string url in new[] { "gw.corp.test:7191", "gw.corp.test", "https://gw.corp.test" })
+				Assert.Equal("https://gw.corp.test:7191/soap", uri(url));
+			Assert.Equal("http://gw.corp.test:7191/soap", uri("http://gw.corp.test:7191/"));
+			Assert.Equal("http://gw.example.com:8080/soap", uri("http://gw.example.com:8080"));
 		}
 
 		[Fact]
@@ -123,6 +126,14 @@ namespace Novell.Collaboration.GroupWise.Tests
 			Assert.All(all, d => Assert.Equal(Library("Team").Id, d.Location.Id));
 
 			Assert.Equal("Budget.xlsx", _provider.ListDocuments(documents.Id, new[] { "xlsx" }).Single().Filename);
+		}
+
+		[Fact]
+		public void ListDocumentsOfAnEmptyFolderOrWithAFilterMatchingNothingIsEmpty()
+		{
+			Folder documents = _provider.ReadFolders(_provider.ReadFolders(null)[0].Id).Single();
+			Assert.Empty(_provider.ListDocuments(_provider.ReadFolders(documents.Id).Single().Id, null));
+			Assert.Empty(_provider.ListDocuments(documents.Id, new[] { "pptx" }));
 		}
 
 		[Fact]
