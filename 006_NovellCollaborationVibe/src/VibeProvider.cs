@@ -542,11 +542,18 @@ namespace Novell.Collaboration.Vibe
 		}
 
 		/// <summary>
-		/// Opens the current file, or the version the id names.
+		/// Opens the current file, the version the id names, or the version whose running number is
+		/// versionKey.
 		/// </summary>
 		public Stream OpenFile(string docId, string versionKey = null)
 		{
-			return _files.GetFile(VibeDocumentId.Parse(docId));
+			VibeDocumentId id = VibeDocumentId.Parse(docId);
+			if (versionKey != null)
+			{
+				FileVersions versions = ServiceCall((vibe, token) => vibe.folder_getFileVersionsFromAttachment(token, id.EntryId, id.FileId));
+				id = id.WithVersion(versions.versions.First(v => v.versionNumber.ToString() == versionKey).id);
+			}
+			return _files.GetFile(id);
 		}
 
 		/// <summary>

@@ -212,6 +212,22 @@ namespace Novell.Collaboration.Vibe.Tests
 		}
 
 		[Fact]
+		public void OpenVersionAndTheMergeBaselineGetTheirOwnVersion()
+		{
+			File.WriteAllText(_file, "draft v1");
+			var first = _alice.CreateDocument(FolderId("Alice Smith", "Reports"), "draft.docx", _file, new DocumentUpdate(), CreateMode.CreateNew);
+			File.WriteAllText(_file, "draft v2");
+			_alice.SaveFile(first.Id, _file, first.VersionKey);
+			var baseline = _alice.GetDocument(first.Id);
+			File.WriteAllText(_file, "draft v3");
+			_alice.SaveFile(first.Id, _file, baseline.VersionKey);
+
+			// The add-in's calls: Open and Compare Version by the version's id, the merge by the baseline's key.
+			Assert.Equal("draft v1", Read(_alice.OpenFile(_alice.GetVersions(first.Id).Last().Id, null)));
+			Assert.Equal("draft v2", Read(_alice.OpenFile(baseline.Id, baseline.VersionKey)));
+		}
+
+		[Fact]
 		public void AddsAndReadsComments()
 		{
 			var doc = Doc(_alice, "Documents", "plan.docx");

@@ -444,11 +444,14 @@ namespace Novell.Collaboration.OfficeAddin.App
 			Process.Start(url);
 		}
 
-		/// <summary>Downloads a version of a document to a temp copy named after the version.</summary>
-		protected string DownloadVersion(Provider provider, Document document, string versionKey, string version)
+		/// <summary>
+		/// Downloads a version of a document, named by its id or by a version key, to a temp copy named
+		/// after the version.
+		/// </summary>
+		protected string DownloadVersion(Provider provider, Document document, string id, string versionKey, string version)
 		{
 			string name = string.Format("{0}-v{1}{2}", Path.GetFileNameWithoutExtension(document.Filename), version, Path.GetExtension(document.Filename));
-			using (Stream content = provider.OpenFile(document.Id, versionKey))
+			using (Stream content = provider.OpenFile(id, versionKey))
 				return _fileManager.NewFile(name, content).FullPath;
 		}
 
@@ -657,9 +660,9 @@ namespace Novell.Collaboration.OfficeAddin.App
 				{
 					Provider provider = doc.Provider;
 					Document baseline = doc.Document;
-					string server = DownloadVersion(provider, doc.Conflict, null, doc.Conflict.Version);
+					string server = DownloadVersion(provider, doc.Conflict, doc.Conflict.Id, null, doc.Conflict.Version);
 					doc.Merge(server, action == ConflictAction.MergeAndReview, true,
-						() => DownloadVersion(provider, baseline, baseline.VersionKey, baseline.Version));
+						() => DownloadVersion(provider, baseline, baseline.Id, baseline.VersionKey, baseline.Version));
 				}
 			}
 			catch (Exception ex)
@@ -690,12 +693,12 @@ namespace Novell.Collaboration.OfficeAddin.App
 			{
 				VersionCommandArgs args = (VersionCommandArgs)e.Parameter;
 				Document document = args.Document ?? ActiveOpenDocument.Document;
-				OpenFile(DownloadVersion(args.Provider, document, args.Version.Id, args.Version.Version), true);
+				OpenFile(DownloadVersion(args.Provider, document, args.Version.Id, null, args.Version.Version), true);
 			}, Resources.Err_Opening_Document_Version);
 			Bind(UX.Commands.ApplicationCommands.CompareVersion, e =>
 			{
 				VersionCommandArgs args = (VersionCommandArgs)e.Parameter;
-				OpenDocumentById(args.Document.Id).Compare(DownloadVersion(args.Provider, args.Document, args.Version.Id, args.Version.Version));
+				OpenDocumentById(args.Document.Id).Compare(DownloadVersion(args.Provider, args.Document, args.Version.Id, null, args.Version.Version));
 			}, Resources.Err_Comparing_Document_Version);
 			Bind(UX.Commands.ApplicationCommands.PromoteVersionToCurrent, e =>
 			{
@@ -716,9 +719,11 @@ namespace Novell.Collaboration.OfficeAddin.App
 				CanExecuteCommand));
 		}
 
-		private static void CanExecuteCommand(object sender, CanExecuteRoutedEventArgs e)
+		/// <summary>Compare runs only where the open document can compare.</summary>
+		private void CanExecuteCommand(object sender, CanExecuteRoutedEventArgs e)
 		{
-			e.CanExecute = e.Parameter is ProviderCommandArgs;
+			e.CanExecute = e.Parameter is ProviderCommandArgs && (e.Command != UX.Commands.ApplicationCommands.CompareVersion
+				|| OpenDocumentById(((VersionCommandArgs)e.Parameter).Document.Id)?.CanCompare == true);
 		}
 
 		#endregion
