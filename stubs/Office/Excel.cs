@@ -169,7 +169,6 @@ namespace Microsoft.Office.Interop.Excel
 	public class Workbook : _Workbook
 	{
 		private readonly Application _app;
-		private bool _changes;
 
 		internal Workbook(Application app, string fullName, string content, bool readOnly)
 		{
@@ -245,13 +244,11 @@ namespace Microsoft.Office.Interop.Excel
 		public void MergeWorkbook(object Filename)
 		{
 			Content = StandInContent.Merge(Content, StandInContent.Read((string)Filename));
-			_changes = true;
 			Saved = false;
 		}
 
 		public void AcceptAllChanges(object When, object Who, object Where)
 		{
-			_changes = false;
 		}
 	}
 

@@ -196,8 +196,6 @@ namespace Microsoft.Office.Interop.Word
 
 	public class Document
 	{
-		private bool _revisions;
-
 		internal Document(Application app, string fullName, string content, bool readOnly, bool visible)
 		{
 			Application = app;
@@ -270,13 +268,11 @@ namespace Microsoft.Office.Interop.Word
 			ref object UseFormattingFrom, ref object AddToRecentFiles)
 		{
 			Content = StandInContent.Merge(Content, StandInContent.Read(FileName));
-			_revisions = true;
 			Saved = false;
 		}
 
 		public void AcceptAllRevisions()
 		{
-			_revisions = false;
 		}
 	}
 

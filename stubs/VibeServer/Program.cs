@@ -120,15 +120,6 @@ namespace VibeServer
 					_store.AddFile(entry, p[7], ReadBody(req), user);
 					Write(ctx.Response, "application/xml", Encoding.UTF8.GetBytes("<ok/>"));
 				}
-				else if (req.HttpMethod == "GET" && path.StartsWith("/rest/files/") && path.EndsWith("/metadata"))
-				{
-					var entry = _store.EntryByFileId(p[3]);
-					var cur = entry.Current;
-					var props = new XElement("fileProperties", new XElement("id", entry.FileId), new XElement("name", entry.FileName),
-						new XElement("length", cur.Bytes.Length), new XElement("versionNumber", cur.Number),
-						new XElement("majorVersion", cur.Major), new XElement("minorVersion", cur.Minor));
-					Write(ctx.Response, "application/xml", Encoding.UTF8.GetBytes(props.ToString()));
-				}
 				else
 				{
 					throw new VibeError("NOT_FOUND", "No such resource: " + path);

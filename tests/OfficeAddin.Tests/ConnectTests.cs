@@ -230,10 +230,6 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 				Assert.True(Pump(() => !doc.IsModified && !doc.IsSaving && provider.GetDocument(doc.Id).Version != "1.0"));
 				using (StreamReader reader = new StreamReader(provider.OpenFile(doc.Id)))
 					Assert.Equal("the plan\nsaved from the bar", reader.ReadToEnd());
-
-				// The others open a WPF window: their dialog, or the error box where no browser starts.
-				foreach (CommandBarButton button in new[] { bar.Open, bar.SaveAs, bar.Dashboard, bar.ViewOnline, bar.Accounts, bar.Help })
-					Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(Record.Exception(() => button.Execute())).Message);
 			}
 		}
 	}

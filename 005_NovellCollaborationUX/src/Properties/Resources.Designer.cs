@@ -596,6 +596,12 @@ namespace Novell.Collaboration.UX.Properties {
             }
         }
 
+        internal static string InfoPane_Locked {
+            get {
+                return ResourceManager.GetString("InfoPane_Locked", resourceCulture);
+            }
+        }
+
         internal static string InfoPane_Locked_Tooltip_Format {
             get {
                 return ResourceManager.GetString("InfoPane_Locked_Tooltip_Format", resourceCulture);

@@ -12,7 +12,8 @@ namespace Novell.Collaboration.Vibe.Service
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://model.ws.remoting.teaming.kablink.org/v1")]
-    public partial class Binder : DefinableEntity {
+    [System.Xml.Serialization.SoapIncludeAttribute(typeof(ReleaseInfo))]
+    public class Binder : DefinableEntity {
         
         private System.Nullable<bool> libraryField;
         

@@ -12,7 +12,7 @@ namespace Novell.Collaboration.Vibe.Service
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://model.ws.remoting.teaming.kablink.org/v1")]
-    public partial class User : Principal {
+    public class User : Principal {
         
         private System.Nullable<long> diskQuotaField;
         

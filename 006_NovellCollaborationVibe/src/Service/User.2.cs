@@ -1,7 +1,0 @@
-namespace Novell.Collaboration.Vibe.Service {
-    using System;
-    
-    
-    public partial class User {
-    }
-}
