@@ -26,8 +26,8 @@ namespace Novell.Collaboration.UX
 			_location = location;
 			DataContext = this;
 			InitializeComponent();
-			// The dialog reports CreateNew unless a Resolve command closes it with another choice.
-			_mode = CreateMode.CreateNew;
+			// The dialog reports Create unless a Resolve command closes it with another choice.
+			_mode = CreateMode.Create;
 		}
 
 		public string Filename

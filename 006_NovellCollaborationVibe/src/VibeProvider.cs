@@ -499,20 +499,22 @@ namespace Novell.Collaboration.Vibe
 		}
 
 		/// <summary>
-		/// A file name already used in the folder raises DuplicateFileException for CreateNew,
-		/// becomes a new version of that document for CreateVersion, and replaces that document
-		/// for CreateOverwrite.
+		/// A file name already used in the folder raises DuplicateFileException for Create, gives
+		/// the first free "name (n).ext" for CreateNew, becomes a new version of that document for
+		/// CreateVersion, and replaces that document for CreateOverwrite.
 		/// </summary>
 		public Document CreateDocument(string folderId, string filename, string filepath, DocumentUpdate info, CreateMode mode)
 		{
 			Int64 binderId = VibeFolderId.Parse(folderId).BinderId;
 			info = info ?? new DocumentUpdate();
-			FolderEntry existing = SearchEntries(BuildQuery("_binderId", binderId.ToString(), null))
-				.FirstOrDefault(e => VibeDocument.FileOf(e) != null && String.Equals(VibeDocument.FileOf(e).fileName, filename, StringComparison.OrdinalIgnoreCase));
+			FolderEntry[] entries = SearchEntries(BuildQuery("_binderId", binderId.ToString(), null));
+			Func<string, FolderEntry> named = name => entries
+				.FirstOrDefault(e => VibeDocument.FileOf(e) != null && String.Equals(VibeDocument.FileOf(e).fileName, name, StringComparison.OrdinalIgnoreCase));
+			FolderEntry existing = named(filename);
 
 			if (existing != null)
 			{
-				if (mode == CreateMode.CreateNew)
+				if (mode == CreateMode.Create)
 				{
 					throw new DuplicateFileException(filename, "A file with this name already exists", null);
 				}
@@ -523,7 +525,16 @@ namespace Novell.Collaboration.Vibe
 					ApplyUpdate(id.EntryId, info, true);
 					return GetDocument(id.ToString());
 				}
-				ServiceCall((vibe, token) => vibe.folder_deleteEntry(token, existing.id.Value));
+				if (mode == CreateMode.CreateNew)
+				{
+					string taken = filename;
+					for (int n = 2; named(filename) != null; n++)
+						filename = String.Format("{0} ({1}){2}", Path.GetFileNameWithoutExtension(taken), n, Path.GetExtension(taken));
+				}
+				else
+				{
+					ServiceCall((vibe, token) => vibe.folder_deleteEntry(token, existing.id.Value));
+				}
 			}
 
 			DefinitionBrief definition = _definitions.LibraryEntry;

@@ -147,6 +147,27 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 			}
 		}
 
+		[Fact]
+		public void ASaveThroughOpenDocumentUploadsOnce()
+		{
+			using (VibeServerFixture vibe = new VibeServerFixture())
+			{
+				BaseOfficeApp app = Start();
+				Provider provider = vibe.Connect();
+				OpenDocument doc = app.OpenFromServer(provider, VibePlan(provider).Id);
+				int uploads = 0;
+				app.UploadManager.UploadComplete += e => uploads++;
+
+				_word.ActiveDocument.TypeText("saved from the prompt");
+				Assert.True(doc.Save(false));
+
+				Assert.True(Pump(() => uploads == 1 && !doc.IsSaving && !doc.IsModified));
+				Assert.False(Pump(() => uploads > 1, 2000));
+				Assert.Equal(2, provider.GetVersions(doc.Id).Count);
+				Assert.Null(doc.SaveError);
+			}
+		}
+
 		class RibbonControl : IRibbonControl
 		{
 			public string Id { get; set; }

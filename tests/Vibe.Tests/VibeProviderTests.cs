@@ -146,7 +146,7 @@ namespace Novell.Collaboration.Vibe.Tests
 		}
 
 		[Fact]
-		public void CreatesDocumentsAndTurnsADuplicateIntoAVersion()
+		public void CreatesDocumentsAndResolvesADuplicateNameAsTheDuplicateDialogChooses()
 		{
 			string reports = FolderId("Alice Smith", "Reports");
 			File.WriteAllText(_file, "first");
@@ -158,12 +158,16 @@ namespace Novell.Collaboration.Vibe.Tests
 			Assert.Equal("Reports", created.Location.Name);
 
 			File.WriteAllText(_file, "second");
-			var dup = Assert.Throws<DuplicateFileException>(() => _alice.CreateDocument(reports, "forecast.docx", _file, null, CreateMode.CreateNew));
+			var dup = Assert.Throws<DuplicateFileException>(() => _alice.CreateDocument(reports, "forecast.docx", _file, null, CreateMode.Create));
 			Assert.Equal("forecast.docx", dup.Filename);
 			var version = _alice.CreateDocument(reports, "forecast.docx", _file, null, CreateMode.CreateVersion);
 			Assert.Equal(created.Id, version.Id);
 			Assert.Equal("1.1", version.Version);
 			Assert.Equal("second", Read(_alice.OpenFile(version.Id)));
+
+			var renamed = _alice.CreateDocument(reports, "forecast.docx", _file, new DocumentUpdate(), CreateMode.CreateNew);
+			Assert.Equal("forecast (2).docx", renamed.Filename);
+			Assert.Equal(new[] { "forecast (2).docx", "forecast.docx" }, _alice.ListDocuments(reports, null).Select(d => d.Filename).Where(f => f.StartsWith("forecast")).OrderBy(f => f));
 
 			var replaced = _alice.CreateDocument(reports, "forecast.docx", _file, null, CreateMode.CreateOverwrite);
 			Assert.NotEqual(created.Id, replaced.Id);

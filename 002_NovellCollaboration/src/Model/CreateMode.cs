@@ -23,6 +23,12 @@ namespace Novell.Collaboration.Model
 		/// Indicates that if a document already exists of the same name, that document
 		/// should be overwritten, including any revision history that might be attached.
 		/// </summary>
-		CreateOverwrite = 2
+		CreateOverwrite = 2,
+
+		/// <summary>
+		/// Indicates that a file name already in use raises DuplicateFileException, so that the
+		/// user can choose one of the others.
+		/// </summary>
+		Create = 3
 	}
 }

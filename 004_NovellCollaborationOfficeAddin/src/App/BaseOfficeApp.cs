@@ -52,6 +52,8 @@ namespace Novell.Collaboration.OfficeAddin.App
 		protected Dictionary<string, OnDemandProvider> _providers = new Dictionary<string, OnDemandProvider>();
 		protected OpenDocument _active;
 		protected OpenDocument _saving;
+		/// <summary>Documents whose emulated after-save is queued; their own AfterSave drops it.</summary>
+		protected HashSet<OpenDocument> _afterSavePending = new HashSet<OpenDocument>();
 		protected IRibbonUI _ribbon;
 		protected HashSet<string> _trusted = new HashSet<string>();
 		private static bool _commandsBound;
@@ -582,7 +584,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 			bool exported;
 			appdoc.SaveAs(file.FullPath, dlg.Extension, out exported);
 			Document document = null;
-			CreateMode mode = CreateMode.CreateNew;
+			CreateMode mode = CreateMode.Create;
 			while (document == null)
 			{
 				try
@@ -804,16 +806,17 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 		/// <summary>
 		/// Office's own save of a server document: where no after-save event follows, one is
-		/// emulated once the save is done.
+		/// emulated once the save is done, unless OpenDocument.Save made the save and uploads it.
 		/// </summary>
 		protected virtual void OnDocumentBeforeSave(string path)
 		{
 			OpenDocument doc = OpenDocumentFor(path);
 			if (doc != null && doc != _saving && !doc.IsIgnoreSave && !HasNativeAfterSaveEvent)
 			{
+				_afterSavePending.Add(doc);
 				Invoke(() =>
 				{
-					if (doc.AppDoc != null && !doc.AppDoc.IsModified)
+					if (_afterSavePending.Remove(doc) && doc.AppDoc != null && !doc.AppDoc.IsModified)
 						OnDocumentAfterSave(path, true);
 				}, DispatcherPriority.ApplicationIdle);
 			}
@@ -848,6 +851,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
 		private void OnAfterSave(OpenDocument doc)
 		{
+			_afterSavePending.Remove(doc);
 			try
 			{
 				_uploadManager.SaveFile(doc.Provider, doc.Document, doc.Path);
