@@ -274,7 +274,8 @@ namespace Novell.Collaboration.Vibe.Tests
 			ICollection<Comment> seenComments = null;
 			DocumentChangedEventHandler onChange = d => { seen = d; changed.Set(); };
 			provider.WatchDocument(doc.Id, doc.Modified.DateTime, onChange);
-			provider.WatchComments(doc.Id, DateTime.Now, (id, c) => { seenComments = c; commented.Set(); });
+			CommentsChangedEventHandler onComments = (id, c) => { seenComments = c; commented.Set(); };
+			provider.WatchComments(doc.Id, DateTime.Now, onComments);
 
 			var bob = _server.Connect("bob", "bobpw");
 			bob.UpdateDocument(doc.Id, new DocumentUpdate { Title = "Watched by Bob" });
@@ -283,7 +284,9 @@ namespace Novell.Collaboration.Vibe.Tests
 			Assert.True(commented.Wait(TimeSpan.FromSeconds(10)));
 			Assert.Equal("Watched by Bob", seen.Title);
 			Assert.Equal("hello", seenComments.Single().Body.Text);
+			// Left running, the 200 ms polls crowd the other tests' requests off the connections.
 			provider.UnwatchDocument(doc.Id, onChange);
+			provider.UnwatchComments(doc.Id, onComments);
 		}
 	}
 }
