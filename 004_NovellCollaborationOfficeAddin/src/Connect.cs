@@ -47,6 +47,9 @@ namespace Novell.Collaboration.OfficeAddin
 		/// <summary>The add-in's command bar, built at startup.</summary>
 		internal CommandBarInfo CommandBar { get { return _commandBar; } }
 
+		/// <summary>The active server document, or null before the add-in starts.</summary>
+		private OpenDocument ActiveDocument { get { return _app == null ? null : _app.ActiveOpenDocument; } }
+
 		#region IDTExtensibility2
 
 		/// <summary>Picks the wrapper for the application Office hands in and starts it.</summary>
@@ -136,7 +139,7 @@ namespace Novell.Collaboration.OfficeAddin
 		/// <summary>The Ribbon_*_Supertip or Ribbon_*_Description resource; Lock's tells who holds the lock.</summary>
 		public string GetSupertip(IRibbonControl control)
 		{
-			OpenDocument doc = _app == null ? null : _app.ActiveOpenDocument;
+			OpenDocument doc = ActiveDocument;
 			if (control.Id == "Lock" && doc != null && doc.LockedBy != null)
 				return string.Format(Resources.Ribbon_Lock_Supertip_Locked_By, doc.LockedBy.Name, doc.Document.Lock.Expiration);
 			if (control.Id == "Lock" && doc != null && !doc.CanLock)
@@ -155,7 +158,7 @@ namespace Novell.Collaboration.OfficeAddin
 		/// <summary>The document commands need a server document; Save As any document.</summary>
 		public bool IsEnabled(IRibbonControl control)
 		{
-			OpenDocument doc = _app == null ? null : _app.ActiveOpenDocument;
+			OpenDocument doc = ActiveDocument;
 			if (control.Id == "SaveAs")
 				return _app != null && _app.ActiveApplicationDocument != null;
 			return doc != null && (control.Id != "Lock" || doc.CanLock);
@@ -163,7 +166,7 @@ namespace Novell.Collaboration.OfficeAddin
 
 		public bool Lock_IsPressed(IRibbonControl control)
 		{
-			OpenDocument doc = _app == null ? null : _app.ActiveOpenDocument;
+			OpenDocument doc = ActiveDocument;
 			return doc != null && doc.IsLocked;
 		}
 
@@ -220,13 +223,13 @@ namespace Novell.Collaboration.OfficeAddin
 		/// <summary>Whether the active server document's task pane is shown.</summary>
 		public bool OpenVibe_IsPinned(IRibbonControl control)
 		{
-			OpenDocument doc = _app == null ? null : _app.ActiveOpenDocument;
+			OpenDocument doc = ActiveDocument;
 			return doc != null && doc.TaskPane != null && doc.TaskPane.Visible;
 		}
 
 		public void OpenVibe_ToggleVisible(IRibbonControl control, bool pressed)
 		{
-			OpenDocument doc = _app == null ? null : _app.ActiveOpenDocument;
+			OpenDocument doc = ActiveDocument;
 			if (doc != null && doc.TaskPane != null)
 				doc.TaskPane.Visible = pressed;
 		}

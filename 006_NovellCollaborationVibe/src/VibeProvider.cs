@@ -561,8 +561,7 @@ namespace Novell.Collaboration.Vibe
 			VibeDocumentId id = VibeDocumentId.Parse(docId);
 			if (versionKey != null)
 			{
-				FileVersions versions = ServiceCall((vibe, token) => vibe.folder_getFileVersionsFromAttachment(token, id.EntryId, id.FileId));
-				id = id.WithVersion(versions.versions.First(v => v.versionNumber.ToString() == versionKey).id);
+				id = id.WithVersion(ReadFileVersions(id).First(v => v.versionNumber.ToString() == versionKey).id);
 			}
 			return _files.GetFile(id);
 		}
@@ -593,11 +592,16 @@ namespace Novell.Collaboration.Vibe
 
 		#region Provider: versions
 
+		protected FileVersion[] ReadFileVersions(VibeDocumentId id)
+		{
+			FileVersions versions = ServiceCall((vibe, token) => vibe.folder_getFileVersionsFromAttachment(token, id.EntryId, id.FileId));
+			return versions.versions ?? new FileVersion[0];
+		}
+
 		public ICollection<Version> GetVersions(string docId)
 		{
 			VibeDocumentId id = VibeDocumentId.Parse(docId).WithVersion(null);
-			FileVersions versions = ServiceCall((vibe, token) => vibe.folder_getFileVersionsFromAttachment(token, id.EntryId, id.FileId));
-			return (versions.versions ?? new FileVersion[0]).Select(v => (Version)new VibeVersion(this, id, v)).ToList();
+			return ReadFileVersions(id).Select(v => (Version)new VibeVersion(this, id, v)).ToList();
 		}
 
 		public void DeleteVersion(string versionId)
@@ -690,10 +694,7 @@ namespace Novell.Collaboration.Vibe
 		public void UnwatchDocument(string docId, DocumentChangedEventHandler DocumentChanged)
 		{
 			VibeDocumentId id = VibeDocumentId.Parse(docId);
-			lock (_watches)
-			{
-				_watches.RemoveAll(w => w.Matches(id, DocumentChanged));
-			}
+			RemoveWatches(w => w.Matches(id, DocumentChanged));
 		}
 
 		public void WatchComments(string docId, DateTime modified, CommentsChangedEventHandler CommentsChanged)
@@ -704,10 +705,7 @@ namespace Novell.Collaboration.Vibe
 		public void UnwatchComments(string docId, CommentsChangedEventHandler CommentsChanged)
 		{
 			VibeDocumentId id = VibeDocumentId.Parse(docId);
-			lock (_watches)
-			{
-				_watches.RemoveAll(w => w.Matches(id, CommentsChanged));
-			}
+			RemoveWatches(w => w.Matches(id, CommentsChanged));
 		}
 
 		private void AddWatch(WatchEntry watch)
@@ -719,6 +717,14 @@ namespace Novell.Collaboration.Vibe
 				{
 					_watchTimer = new Timer(CheckWatches, null, WatchInterval, WatchInterval);
 				}
+			}
+		}
+
+		private void RemoveWatches(Predicate<WatchEntry> match)
+		{
+			lock (_watches)
+			{
+				_watches.RemoveAll(match);
 			}
 		}
 

@@ -221,18 +221,20 @@ namespace Novell.Collaboration.OfficeAddin.App
 		public OpenDocument OpenServerDocument(Provider provider, Document document, Stream content)
 		{
 			ManagedFile file = _fileManager.OpenFile(document, content);
-			OpenDocument doc = OpenDocumentFor(file.FullPath);
-			if (doc == null)
-			{
-				doc = new OpenDocument(provider, document, file);
-				doc.AfterSave += OnAfterSave;
-				doc.ConflictDetected += OnConflictDetected;
-				_documents[file.FullPath] = doc;
-			}
+			OpenDocument doc = OpenDocumentFor(file.FullPath) ?? Track(new OpenDocument(provider, document, file));
 			OfficeDocument appdoc = OpenFile(file.FullPath, document.IsReadOnly);
 			if (doc.AppDoc == null)
 				doc.AppDoc = appdoc;
 			OpenTaskPane(doc);
+			return doc;
+		}
+
+		/// <summary>Tracks a server document by its path; OnDocumentClosed lets it go.</summary>
+		private OpenDocument Track(OpenDocument doc)
+		{
+			doc.AfterSave += OnAfterSave;
+			doc.ConflictDetected += OnConflictDetected;
+			_documents[doc.Path] = doc;
 			return doc;
 		}
 
@@ -262,8 +264,13 @@ namespace Novell.Collaboration.OfficeAddin.App
 		/// <summary>IProviderSource: the connected provider of that account, or null for none.</summary>
 		public Provider ProviderFor(string accountId)
 		{
-			Account account = _accountManager.Accounts.FirstOrDefault(a => a.Id == accountId);
+			Account account = AccountFor(accountId);
 			return account == null ? null : OnDemandProviderFor(account).Provider;
+		}
+
+		private Account AccountFor(string accountId)
+		{
+			return _accountManager.Accounts.FirstOrDefault(a => a.Id == accountId);
 		}
 
 		public OnDemandProvider OnDemandProviderFor(Account account)
@@ -392,7 +399,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 			Run(() =>
 			{
 				PendingUpload upload = _uploadManager.Pending.First(u => u.Key == key);
-				Account account = _accountManager.Accounts.FirstOrDefault(a => a.Id == upload.Account);
+				Account account = AccountFor(upload.Account);
 				if (account == null)
 				{
 					ShowError(null, string.Format(Resources.Err_Invalid_Account_For_Pending_Upload, upload.Document.Filename));
@@ -411,7 +418,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 		public void OpenRecent(string key)
 		{
 			RecentDocument recent = _recentManager.Documents[key];
-			Account account = recent == null ? null : _accountManager.Accounts.FirstOrDefault(a => a.Id == recent.Provider);
+			Account account = recent == null ? null : AccountFor(recent.Provider);
 			Run(() =>
 			{
 				if (account == null)
@@ -607,9 +614,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 			OnDocumentClosed(oldpath);
 			OpenDocument doc = new OpenDocument(dlg.Provider, document, _fileManager.UpdateFile(file, document));
 			doc.AppDoc = ActiveApplicationDocument;
-			doc.AfterSave += OnAfterSave;
-			doc.ConflictDetected += OnConflictDetected;
-			_documents[doc.Path] = doc;
+			Track(doc);
 			OpenTaskPane(doc);
 			OnDocumentActivated(doc.Path);
 		}
@@ -800,7 +805,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 		private void ShowSavePrompt(OpenDocument doc)
 		{
 			SavePrompt prompt = new SavePrompt(doc, _uploadManager);
-			new WindowInteropHelper(prompt).Owner = ActiveWindow;
+			OnDialogOpening(prompt, false);
 			prompt.ShowDialog();
 		}
 
