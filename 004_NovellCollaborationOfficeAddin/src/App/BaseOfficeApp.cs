@@ -612,7 +612,10 @@ namespace Novell.Collaboration.OfficeAddin.App
 				return;
 
 			OnDocumentClosed(oldpath);
-			OpenDocument doc = new OpenDocument(dlg.Provider, document, _fileManager.UpdateFile(file, document));
+			// A document saved as new under a free name keeps the file Office wrote.
+			ManagedFile saved = _fileManager.UpdateFile(file, document);
+			saved.ResolveToExisting();
+			OpenDocument doc = new OpenDocument(dlg.Provider, document, saved);
 			doc.AppDoc = ActiveApplicationDocument;
 			Track(doc);
 			OpenTaskPane(doc);
