@@ -17,6 +17,7 @@ using Novell.Collaboration.Model;
 using Novell.Collaboration.OfficeAddin.App;
 using Novell.Collaboration.Vibe.Tests;
 using Xunit;
+using MsExcel = Microsoft.Office.Interop.Excel;
 using MsWord = Microsoft.Office.Interop.Word;
 
 namespace Novell.Collaboration.OfficeAddin.Tests
@@ -51,10 +52,10 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 				Directory.Delete(parent);
 		}
 
-		BaseOfficeApp Start()
+		BaseOfficeApp Start(object host = null)
 		{
 			Array custom = new object[0];
-			_connect.OnConnection(_word, ext_ConnectMode.ext_cm_Startup, null, ref custom);
+			_connect.OnConnection(host ?? _word, ext_ConnectMode.ext_cm_Startup, null, ref custom);
 			_connect.OnStartupComplete(ref custom);
 			return _connect.App;
 		}
@@ -147,18 +148,25 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 			}
 		}
 
-		[Fact]
-		public void ASaveThroughOpenDocumentUploadsOnce()
+		/// <summary>Word's after-save is emulated; Excel raises its own inside OpenDocument.Save.</summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ASaveThroughOpenDocumentUploadsOnce(bool inExcel)
 		{
 			using (VibeServerFixture vibe = new VibeServerFixture())
 			{
-				BaseOfficeApp app = Start();
+				MsExcel.Application excel = new MsExcel.Application();
+				BaseOfficeApp app = Start(inExcel ? excel : null);
 				Provider provider = vibe.Connect();
-				OpenDocument doc = app.OpenFromServer(provider, VibePlan(provider).Id);
+				OpenDocument doc = app.OpenFromServer(provider, VibeDocument(provider, inExcel ? "budget.xlsx" : "plan.docx").Id);
 				int uploads = 0;
 				app.UploadManager.UploadComplete += e => uploads++;
 
-				_word.ActiveDocument.TypeText("saved from the prompt");
+				if (inExcel)
+					excel.ActiveWorkbook.TypeText("saved from the prompt");
+				else
+					_word.ActiveDocument.TypeText("saved from the prompt");
 				Assert.True(doc.Save(false));
 
 				Assert.True(Pump(() => uploads == 1 && !doc.IsSaving && !doc.IsModified));
@@ -174,11 +182,11 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 			public string Tag { get; set; }
 		}
 
-		static Document VibePlan(Provider provider)
+		static Document VibeDocument(Provider provider, string filename)
 		{
 			Folder alice = provider.ReadFolders(provider.ReadFolders(null).Single().Id).Single(f => f.Name == "Alice Smith");
 			Folder documents = provider.ReadFolders(alice.Id).Single(f => f.Name == "Documents");
-			return provider.GetDocument(provider.ListDocuments(documents.Id, null).Single(d => d.Filename == "plan.docx").Id);
+			return provider.GetDocument(provider.ListDocuments(documents.Id, null).Single(d => d.Filename == filename).Id);
 		}
 
 		[Fact]
@@ -236,7 +244,7 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 				Assert.Equal(new[] { "VibeOpen", "VibeSave", "VibeSaveAs", "VibeDashboard", "VibeOpenLink", "VibeCopyLink", "VibeLock", "VibeUpdate", "VibeAccounts", "VibeHelp" },
 					bar.Bar.Controls.Cast<CommandBarButton>().Select(b => b.Tag));
 				Provider provider = vibe.Connect();
-				OpenDocument doc = app.OpenFromServer(provider, VibePlan(provider).Id);
+				OpenDocument doc = app.OpenFromServer(provider, VibeDocument(provider, "plan.docx").Id);
 
 				bar.CopyLink.Execute();
 				Assert.Equal(doc.Document.Url, System.Windows.Forms.Clipboard.GetText());

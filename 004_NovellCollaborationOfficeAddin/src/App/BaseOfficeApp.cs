@@ -52,7 +52,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 		protected Dictionary<string, OnDemandProvider> _providers = new Dictionary<string, OnDemandProvider>();
 		protected OpenDocument _active;
 		protected OpenDocument _saving;
-		/// <summary>Documents whose emulated after-save is queued; their own AfterSave drops it.</summary>
+		/// <summary>Documents whose after-save is queued; their own AfterSave drops it.</summary>
 		protected HashSet<OpenDocument> _afterSavePending = new HashSet<OpenDocument>();
 		protected IRibbonUI _ribbon;
 		protected HashSet<string> _trusted = new HashSet<string>();
@@ -830,12 +830,22 @@ namespace Novell.Collaboration.OfficeAddin.App
 			}
 		}
 
-		/// <summary>A server document saved by Office is saved through OpenDocument.Save, which uploads it.</summary>
+		/// <summary>
+		/// A server document saved by Office is saved through OpenDocument.Save, which uploads it, once
+		/// the save is done; a native after-save raised inside OpenDocument.Save is dropped by its AfterSave.
+		/// </summary>
 		protected virtual void OnDocumentAfterSave(string path, bool success)
 		{
 			OpenDocument doc = OpenDocumentFor(path);
 			if (doc != null && success && doc != _saving && !doc.IsIgnoreSave)
-				SaveDocument(doc);
+			{
+				_afterSavePending.Add(doc);
+				Invoke(() =>
+				{
+					if (_afterSavePending.Remove(doc))
+						SaveDocument(doc);
+				}, DispatcherPriority.ApplicationIdle);
+			}
 		}
 
 		protected virtual void OnDocumentClosed(string path)
@@ -844,6 +854,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 			if (doc != null)
 			{
 				_documents.Remove(path);
+				_afterSavePending.Remove(doc);
 				doc.AfterSave -= OnAfterSave;
 				doc.ConflictDetected -= OnConflictDetected;
 				if (_active == doc)
