@@ -62,12 +62,20 @@ namespace Novell.Collaboration.Tests
 				get { return this["Width"] == null ? 0 : (int)this["Width"]; }
 				set { this["Width"] = value; }
 			}
+
+			[UserScopedSetting]
+			[DefaultSettingValue("True")]
+			public bool Visible
+			{
+				get { return (bool)this["Visible"]; }
+			}
 		}
 
 		[Fact]
 		public void SettingsAreWrittenToTheSettingsFileAndReadBack()
 		{
 			Assert.Equal(0, new PaneSettings().Width);
+			Assert.True(new PaneSettings().Visible);
 			var settings = new PaneSettings();
 			settings.Width = 420;
 			settings.Save();

@@ -47,5 +47,13 @@ namespace Novell.Collaboration.GroupWise.Tests
 			manager.Remove(updated);
 			Assert.Empty(new AccountManager().Accounts);
 		}
+
+		[Fact]
+		public void ANewManagerLoadsItsAccountsOnFirstUseAndAnEmptyPasswordReadsBack()
+		{
+			new AccountManager().Add(AccountManager.Create("GroupWise", "Work", "gw.example.com", "jdoe", "", false));
+			Account stored = new AccountManager().DefaultAccount;
+			Assert.Equal(new[] { "Work", "" }, new[] { stored.Name, stored.Password });
+		}
 	}
 }

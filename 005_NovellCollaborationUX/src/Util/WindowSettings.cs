@@ -161,11 +161,13 @@ namespace Novell.Collaboration.UX.Util
       }
 
       [UserScopedSettingAttribute()]
+      [DefaultSettingValue("Empty")]
       public System.Windows.Rect Location
       {
         get
         {
-          // A missing value returns Rect.Empty rather than failing the unboxing cast.
+          // Nothing saved yet gives the default, Rect.Empty; a null value returns Rect.Empty too
+          // rather than failing the unboxing cast.
           if (this["Location"] == null)
             return System.Windows.Rect.Empty;
           return (System.Windows.Rect)this["Location"];

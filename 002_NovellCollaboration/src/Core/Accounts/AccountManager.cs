@@ -77,11 +77,13 @@ namespace Novell.Collaboration.Core.Accounts
                 {                    
                     // This opens the 32-bit registry view, so on 64-bit Windows the key is looked
                     // up under the WOW6432Node redirection.
-                    RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-                    RegistryKey vibeKey = baseKey.OpenSubKey(APP_REGISTRY_KEY);
-                    if (vibeKey != null)
+                    using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+                    using (RegistryKey vibeKey = baseKey.OpenSubKey(APP_REGISTRY_KEY))
                     {
-                        _defaultUrl = (string)vibeKey.GetValue(DEFAULT_URL_REGISTRY_VALUE);                            
+                        if (vibeKey != null)
+                        {
+                            _defaultUrl = (string)vibeKey.GetValue(DEFAULT_URL_REGISTRY_VALUE);                            
+                        }
                     }
                     
                     if (_defaultUrl == null) 
@@ -155,7 +157,7 @@ namespace Novell.Collaboration.Core.Accounts
         {
             get
             {
-                if (_accounts.Count <= 0)
+                if (Accounts.Count <= 0)
                 {
                     return null;
                 }
@@ -171,7 +173,9 @@ namespace Novell.Collaboration.Core.Accounts
         public void Add(Account account)
         {
             // The store is written first. If it throws, the dictionary and listeners are left
-            // untouched.
+            // untouched. Accounts loads the dictionary before the write, so the new account is
+            // added to it once.
+            _ = Accounts;
             _store.Write(account, null);            
             _accounts.Add(account.Id, account);
             if (OnAccountAdded != null)
@@ -184,6 +188,7 @@ namespace Novell.Collaboration.Core.Accounts
         {
             // Listeners see an update as the old account removed, followed by the updated one
             // added.
+            _ = Accounts;
             _store.Write(updated, old);       
             _accounts.Remove(old.Id);
             _accounts.Add(updated.Id, updated);
@@ -200,6 +205,7 @@ namespace Novell.Collaboration.Core.Accounts
         {
             // The store deletion runs first, so a failure leaves the cached account and listeners
             // unchanged.
+            _ = Accounts;
             _store.Delete(account);            
             _accounts.Remove(account.Id);
             if (OnAccountRemoved != null)

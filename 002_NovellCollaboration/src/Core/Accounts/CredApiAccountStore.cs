@@ -155,10 +155,10 @@ namespace Novell.Collaboration.Core.Accounts
                     UserName = native.UserName };
 
                 // The blob is copied into managed memory before the caller frees the native
-                // buffer. It stays null when the size is zero.
+                // buffer. It is empty when the size is zero, as Write stores an empty password.
+                managed.CredentialBlob = new byte[native.CredentialBlobSize];
                 if (native.CredentialBlobSize > 0)
                 {
-                    managed.CredentialBlob = new byte[native.CredentialBlobSize];
                     Marshal.Copy(native.CredentialBlob, managed.CredentialBlob, 0, (int)native.CredentialBlobSize);
                 }
 
@@ -184,9 +184,10 @@ namespace Novell.Collaboration.Core.Accounts
                     Keyword = native.Keyword,
                     Flags = native.Flags
                 };
+                // An empty value, as Write stores an empty name, reads back empty rather than null.
+                managed.Value = new byte[native.ValueSize];
                 if (native.ValueSize > 0)
                 {
-                    managed.Value = new byte[native.ValueSize];
                     Marshal.Copy(native.Value, managed.Value, 0, (int)native.ValueSize);
                 }
                 return managed;

@@ -76,7 +76,8 @@ namespace Novell.Collaboration.Core.Settings
 					// Raw stored value; the property deserializes it on first read.
 					item.SerializedValue = value;
 				} else {
-					item.PropertyValue = x.DefaultValue;
+					// The default is serialized text too, deserialized to the property's type.
+					item.SerializedValue = x.DefaultValue;
 				}
 				store.Add(item);
 			}
