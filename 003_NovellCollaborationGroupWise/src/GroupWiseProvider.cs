@@ -328,7 +328,7 @@ namespace Novell.Collaboration.GroupWise {
 			// other provider can suffer and is probably not a symptom of the version number error.
 			GwSoap soap = this._gw; {
 				Service.Version update = new Service.Version() {
-					filename = Path.GetExtension(filepath).Substring(1),
+					filename = Path.GetExtension(filepath).TrimStart('.'),
 				};
 				soap.ModifyItem(id.VersionId, null, update, null);
 			}

@@ -58,8 +58,8 @@ namespace Novell.Collaboration.GroupWise
         {
             var doc = new Service.Document();
             // Only the extension is sent, without its dot: "report.odt" gives "odt". A filename
-            // with no extension yields an empty extension, and Substring(1) then throws.
-            doc.filename = Path.GetExtension(filename).Substring(1);
+            // with no extension sends an empty extension.
+            doc.filename = Path.GetExtension(filename).TrimStart('.');
             doc.subject = subject;
             doc.library = new NameAndEmail { email = library };
             return CreateItem(doc);
@@ -88,7 +88,7 @@ namespace Novell.Collaboration.GroupWise
             version.documentNumber = documentNumber;
             version.library = new NameAndEmail { email = library };
             // Same extension rule as CreateDocument: "v2.pdf" gives "pdf".
-            version.filename = Path.GetExtension(filename).Substring(1);
+            version.filename = Path.GetExtension(filename).TrimStart('.');
 
             return CreateItem(version);
         }

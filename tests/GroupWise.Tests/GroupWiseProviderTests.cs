@@ -158,6 +158,12 @@ namespace Novell.Collaboration.GroupWise.Tests
 			File.Delete(odt);
 			Assert.Equal("changed plan", Read(_provider.OpenFile(id)));
 			Assert.Equal("Plan.odt", _provider.GetDocument(id).Filename);
+
+			string bare = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
+			File.WriteAllText(bare, "plain plan");
+			_provider.SaveFile(id, bare, null);
+			File.Delete(bare);
+			Assert.Equal("plain plan", Read(_provider.OpenFile(id)));
 		}
 
 		[Fact]
