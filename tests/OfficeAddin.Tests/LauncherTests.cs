@@ -117,7 +117,7 @@ namespace Novell.Collaboration.OfficeAddin.Tests
 		[Fact]
 		public void LauncherOpensThenActivatesTheFileInWordAndFailsWithoutTheAddin()
 		{
-			string plan = Path.Combine(_dir, "plan.docx"), notes = Path.Combine(_dir, "notes.docx");
+			string plan = Path.Combine(_dir, "project plan.docx"), notes = Path.Combine(_dir, "notes.docx");
 			File.WriteAllText(plan, "plan");
 			File.WriteAllText(notes, "notes");
 			StartHost();

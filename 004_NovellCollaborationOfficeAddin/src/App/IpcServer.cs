@@ -120,7 +120,8 @@ namespace Novell.Collaboration.OfficeAddin.App
 			// command.
 			string buffer = sr.ReadToEnd();
 			char[] splitter = new char[] { ' ' };
-			string[] cmdParts = buffer.Split(splitter);
+			// Split once only, so a path with spaces stays one part.
+			string[] cmdParts = buffer.Split(splitter, 2);
 			if (cmdParts.Length >= 1)
 			{
 				string cmd = cmdParts[0];

@@ -318,10 +318,15 @@ namespace Novell.Collaboration.OfficeAddin.App
 				// Office offers no direct way to clear the modified flag, so a plain save is run
 				// with the ignore flag raised, letting the save handler skip its usual processing.
 				_ignoreSave = true;
-				_appdoc.Save();
-				// The flag is reset only when Save returns normally; if Save throws, IsIgnoreSave
-				// stays true and later saves are skipped too.
-				_ignoreSave = false;
+				try
+				{
+					_appdoc.Save();
+				}
+				finally
+				{
+					// Reset even if Save throws, so later saves are processed.
+					_ignoreSave = false;
+				}
 			}
 		}
 

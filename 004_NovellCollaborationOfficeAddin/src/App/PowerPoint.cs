@@ -176,9 +176,9 @@ namespace Novell.Collaboration.OfficeAddin.App
             // it.
             Boolean cancel = false;
             OnDocumentBeforeClose(pres.FullName, ref cancel);
-            // The closed notification is sent only when that logic set cancel; if it left cancel
-            // false, nothing more happens.
-            if (cancel)
+            // The closed notification is sent only when that logic left cancel false; a cancelled
+            // close keeps the document.
+            if (!cancel)
                 OnDocumentClosed(pres.FullName);
         }
         private void OnNewPresentation(Mop.Presentation pres)

@@ -154,8 +154,8 @@ namespace Novell.Collaboration.OfficeAddin.App
             object missingValue = System.Reflection.Missing.Value;
             object lockComments = false;
 
-            _doc.SaveAs(ref fileName, ref fileType, ref missingValue, 
-                ref missingValue, ref lockComments, ref missingValue, ref missingValue,
+            _doc.SaveAs(ref fileName, ref fileType, ref lockComments, 
+                ref missingValue, ref missingValue, ref missingValue, ref missingValue,
                 ref missingValue, ref missingValue, ref missingValue, ref missingValue,
                 ref missingValue, ref missingValue, ref missingValue, ref missingValue, 
                 ref missingValue);
