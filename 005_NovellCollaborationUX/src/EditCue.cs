@@ -14,6 +14,9 @@ namespace Novell.Collaboration.UX
 	{
 		public static DependencyProperty CueProperty =
 			DependencyProperty.RegisterAttached("Cue", typeof(object), typeof(EditCue), new PropertyMetadata(null, new PropertyChangedCallback(OnCueChanged)));
+		// Set once a control's handlers are added; they read the current Cue, so later sets reuse them.
+		private static DependencyProperty HookedProperty =
+			DependencyProperty.RegisterAttached("Hooked", typeof(bool), typeof(EditCue), new PropertyMetadata(false));
 		private ContentPresenter _content;
 
 		public static object GetCue(Control control)
@@ -63,16 +66,17 @@ namespace Novell.Collaboration.UX
 			{
 				DependencyPropertyDescriptor r = null;
 				ShouldShowCueDelegate ShouldShowCue = null;
+				bool hook = !(bool)control.GetValue(HookedProperty);
+				control.SetValue(HookedProperty, true);
 
 				if (control is TextBox)
 				{
 					ShouldShowCue = delegate { return ShouldShowTextBoxCue(control); };
 
 					r = DependencyPropertyDescriptor.FromProperty(TextBox.TextProperty, typeof(TextBox));
-					if (r != null)
+					if (r != null && hook)
 					{
-						// Handlers are added on every change and never removed, so each repeated
-						// set of Cue adds more listeners.
+						// Handlers are added on the first set of Cue only and never removed.
 						r.AddValueChanged(control, delegate
 						{
 							UpdateCue(control, ShouldShowCue);
@@ -80,7 +84,7 @@ namespace Novell.Collaboration.UX
 					}
 
 					r = DependencyPropertyDescriptor.FromProperty(TextBox.IsKeyboardFocusedProperty, typeof(FrameworkElement));
-					if (r != null)
+					if (r != null && hook)
 					{
 						r.AddValueChanged(control, delegate
 						{
@@ -93,7 +97,7 @@ namespace Novell.Collaboration.UX
 					ShouldShowCue = delegate { return ShouldShowComboBoxCue(control); };
 
 					r = DependencyPropertyDescriptor.FromProperty(ComboBox.TextProperty, typeof(ComboBox));
-					if (r != null)
+					if (r != null && hook)
 					{
 						r.AddValueChanged(control, delegate
 						{
@@ -102,7 +106,7 @@ namespace Novell.Collaboration.UX
 					}
 
 					r = DependencyPropertyDescriptor.FromProperty(UIElement.IsKeyboardFocusedProperty, typeof(FrameworkElement));
-					if (r != null)
+					if (r != null && hook)
 					{
 						r.AddValueChanged(control, delegate
 						{
@@ -118,7 +122,7 @@ namespace Novell.Collaboration.UX
 					};
 
 					r = DependencyPropertyDescriptor.FromProperty(ItemsControl.HasItemsProperty, typeof(ItemsControl));
-					if (r != null)
+					if (r != null && hook)
 					{
 						r.AddValueChanged(control, delegate
 						{
@@ -138,7 +142,8 @@ namespace Novell.Collaboration.UX
 				{
 					// If the control isn't loaded then we can't do anything with the cue until it is -
 
-					control.Loaded += delegate { UpdateCue(control, ShouldShowCue); };
+					if (hook)
+						control.Loaded += delegate { UpdateCue(control, ShouldShowCue); };
 				}
 				else
 				{
@@ -169,7 +174,8 @@ namespace Novell.Collaboration.UX
 
 		private static void UpdateCue(Control control, ShouldShowCueDelegate ShouldShowCue)
 		{
-			if (ShouldShowCue(control))
+			// Handlers outlive a Cue set back to null; with no cue there is nothing to show.
+			if (GetCue(control) != null && ShouldShowCue(control))
 			{
 				ShowCue(control);
 			}
@@ -184,8 +190,8 @@ namespace Novell.Collaboration.UX
 			AdornerLayer layer = AdornerLayer.GetAdornerLayer(control);
 			if (layer != null)
 			{
-				// Each call adds a fresh adorner; callers rely on UpdateCue hiding before repeated
-				// shows only via state changes.
+				// A cue already shown is replaced, so repeated shows never stack copies.
+				HideCue(control);
 				layer.Add(new EditCue(control, GetWrappedCue(control)));
 			}
 		}

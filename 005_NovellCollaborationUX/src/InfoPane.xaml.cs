@@ -286,10 +286,11 @@ namespace Novell.Collaboration.UX
 
             if (cmd.CanExecute(args, sender as IInputElement))
             {
-                // The animation is turned off and not restored here, so the version popup opens
-                // without its slide from this point on.
+                // hide the popup without animation, then restore it for the popup's next opening
+                var old = _versionpopup.PopupAnimation;
                 _versionpopup.PopupAnimation = PopupAnimation.None;
                 _versionpopup.IsOpen = false;
+                _versionpopup.PopupAnimation = old;
 
                 // run this command after the caller has no more use for the version popup
                 Dispatcher.Invoke(new Action(() => cmd.Execute(args, sender as IInputElement)), System.Windows.Threading.DispatcherPriority.ApplicationIdle);

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using System.Threading;
 using Novell.Collaboration.Core;
 using Novell.Collaboration.GroupWise;
 using Novell.Collaboration.UX.Util;
@@ -35,6 +39,37 @@ namespace Novell.Collaboration.UX.Tests
 			vm.ExtensionFilter = FileExtensionFilterImpl.AllFiles;
 			vm.FileName = "notes";
 			Assert.Equal("notes", vm.ResultFileName);
+		}
+
+		class Step : IBackgroundTask
+		{
+			public Action Work = () => { }, Done;
+			public object Perform() { Work(); return null; }
+			public void OnComplete(RunWorkerCompletedEventArgs e) { Done(); }
+		}
+
+		/// <summary>The dialog's folder loads run through a BackgroundTaskQueue, one at a time in order.</summary>
+		[Fact]
+		public void ATaskAddedByACompletionRunsAfterTheTasksAlreadyWaiting()
+		{
+			var queue = new BackgroundTaskQueue();
+			var order = new ConcurrentQueue<string>();
+			var release = new ManualResetEventSlim();
+			var done = new ManualResetEventSlim();
+			queue.Run(new Step
+			{
+				Work = () => release.Wait(),
+				Done = () =>
+				{
+					order.Enqueue("first");
+					queue.Run(new Step { Done = () => { order.Enqueue("third"); done.Set(); } });
+				}
+			});
+			queue.Run(new Step { Done = () => order.Enqueue("second") });
+			release.Set();
+
+			Assert.True(done.Wait(5000));
+			Assert.Equal(new[] { "first", "second", "third" }, order);
 		}
 	}
 }

@@ -53,7 +53,18 @@ namespace Novell.Collaboration.UX.Commands
 			// Assumes the handler is attached only to WrappedCommand instances. For any other
 			// command wc is null and the next line throws.
 			WrappedCommand wc = e.Command as WrappedCommand;
-			object args = wc.TranslateParameter( provider, e.Parameter );
+			object args;
+			try
+			{
+				args = wc.TranslateParameter( provider, e.Parameter );
+			}
+			catch ( ArgumentException )
+			{
+				// A parameter the command does not take, e.g. before its binding resolves,
+				// disables the command.
+				e.CanExecute = false;
+				return;
+			}
             // Forwards to the inner command with the same sender as target, so routing starts from
             // the element that raised it.
             e.CanExecute = wc.Command.CanExecute( args, sender as IInputElement );
@@ -81,8 +92,7 @@ namespace Novell.Collaboration.UX.Commands
 
 		public override object TranslateParameter( NM.Provider provider, object parameter )
 		{
-			// A null or non-Document parameter throws, even during CanExecute, instead of
-			// disabling the command.
+			// A null or non-Document parameter throws; during CanExecute that disables the command.
 			if ( parameter is NM.Document )
 				return new DocumentCommandArgs( provider, parameter as NM.Document );
 			else

@@ -6,7 +6,7 @@ namespace Novell.Collaboration.UX.Converters
     using System.Windows.Data;
 
     /// <summary>
-    /// Formats a DateTime by age: time for today, a label for under a day ago, weekday for under a
+    /// Formats a DateTime by age: time for today, a label for yesterday, weekday for under a
     /// week, month and day for this year, otherwise a resource-defined format.
     /// </summary>
     public class SmartDate : IValueConverter
@@ -26,13 +26,14 @@ namespace Novell.Collaboration.UX.Converters
                 {
                     return time.ToString("t", culture);
                 }
-                // Reached only for earlier calendar days, e.g. 23:00 yesterday seen at 09:00 today
-                // (10 hours). A future date on another day also falls here.
-                if (span.TotalDays < 1.0)
+                // The calendar day before today, whatever the hour, e.g. 08:00 yesterday seen at
+                // 23:00 today.
+                if (time.Date.Equals(now.Date.AddDays(-1)))
                 {
                     return Resources.SmartDate_Yesterday;
                 }
-                if (span.TotalDays < 7.0)
+                // A future date on another day falls through to its month and day.
+                if (span.TotalDays > 0.0 && span.TotalDays < 7.0)
                 {
                     return time.ToString("dddd", culture);
                 }

@@ -32,10 +32,11 @@ namespace Novell.Collaboration.UX.Util
         private void OnBackgroundTaskComplete(object sender, RunWorkerCompletedEventArgs e)
         {
             BackgroundTask result = e.Result as BackgroundTask;
-            // The next task starts only after the current one's completion callback has returned.
+            // The next task starts only after the current one's completion callback has returned,
+            // unless that callback already started one.
             result.Task.OnComplete(new RunWorkerCompletedEventArgs(result.Result, result.Error, e.Cancelled));
             // The queue is created lazily, so it may still be null if no task ever had to wait.
-            if ((this._tasks != null) && (this._tasks.Count > 0))
+            if ((this._tasks != null) && (this._tasks.Count > 0) && !this._worker.IsBusy)
             {
                 this._worker.RunWorkerAsync(this._tasks.Dequeue());
             }
@@ -52,9 +53,9 @@ namespace Novell.Collaboration.UX.Util
                 this._worker.DoWork += new DoWorkEventHandler(this.BackgroundTaskAsync);
                 this._worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnBackgroundTaskComplete);
             }
-            // IsBusy stays true until RunWorkerCompleted has finished, so a task submitted from
-            // inside a completion callback is queued rather than started.
-            if (!this._worker.IsBusy)
+            // IsBusy is already false inside a completion callback, so a task submitted there
+            // starts at once only when none are waiting; otherwise it queues behind them.
+            if (!this._worker.IsBusy && ((this._tasks == null) || (this._tasks.Count == 0)))
             {
                 this._worker.RunWorkerAsync(argument);
             }

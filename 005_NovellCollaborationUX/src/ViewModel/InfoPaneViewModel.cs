@@ -865,6 +865,10 @@ namespace Novell.Collaboration.UX.ViewModel
 								}
 							}
 						}
+
+						// Local entries past the server's list, such as a deleted version, go.
+						while (_versions.Count > updatedVersions.Count)
+							_versions.RemoveAt(_versions.Count - 1);
 					}
 				}
 			}
@@ -875,7 +879,7 @@ namespace Novell.Collaboration.UX.ViewModel
 					return true;
 				else if (one.Note != null && two.Note != null && one.Note.Text != two.Note.Text)
 					return true;
-				else if (one.Note != null || two.Note != null)
+				else if ((one.Note == null) != (two.Note == null))
 				    return true;
 
 				return false;

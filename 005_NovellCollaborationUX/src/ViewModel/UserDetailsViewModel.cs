@@ -73,6 +73,11 @@ namespace Novell.Collaboration.UX.ViewModel
             {
                 FullUser = newValue as User;
             }
+            else if (newValue == null)
+            {
+                // A cleared user clears every field.
+                FullUser = null;
+            }
             else if (FullUser == null || FullUser.Id != newValue.Id)
             {
                 // Clearing FullUser resets every field, Name included, through OnFullUserChanged.

@@ -109,7 +109,8 @@ namespace Novell.Collaboration.UX.ViewModel.FolderTree
         foreach (string id in recent.Select(r => r.Id).Except(folders.Select(f => f.Id)))
         {
           _recentMgr.Locations.Remove(recent.Find(r => r.Id == id));
-          _children.Remove(_children.First(c => c.FolderId == id));
+          // A place recorded after this node was built has no child here.
+          _children.Remove(_children.FirstOrDefault(c => c.FolderId == id));
         }
         
         //Update any existing recent locations
