@@ -105,8 +105,8 @@ namespace Novell.Collaboration.Vibe
 		public long FileSize
 		{
 			get {
-				if (_fileinfo != null) {
-					// Length throws if the file does not exist at read time.
+				if (_fileinfo != null && _fileinfo.Exists) {
+					// A missing or deleted file reads as 0, like no file at all.
 					return _fileinfo.Length;
 
 				} else {

@@ -253,9 +253,9 @@ namespace Novell.Collaboration.Vibe
 			var path = new StringBuilder("/file/name/folderEntry/");
 			path.Append(entryId);
 			path.Append("/");
-			// Only the file name is escaped; entryId is numeric and dataItemName is appended as it
-			// stands.
-			path.Append(Uri.EscapeUriString(filename));
+			// Only the file name is escaped, reserved characters such as '#' and '&' included;
+			// entryId is numeric and dataItemName is appended as it stands.
+			path.Append(Uri.EscapeDataString(filename));
 			if (dataItemName != null)
 			{
 				path.Append("?dataName=");

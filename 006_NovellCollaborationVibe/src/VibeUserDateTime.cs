@@ -76,9 +76,8 @@ namespace Novell.Collaboration.Vibe
 		
 		public static UserDateTime FromParts(Int64 millis, Int64 userId, UserCache users)
 		{
-			// millis * 10 turns the value into 100 ns ticks, so it is read as microseconds counted
-			// from 0001-01-01; for example 1,000,000 gives one second after that start.
-			var timestamp = new DateTime(millis * 10);
+			// The server counts milliseconds from 1970-01-01 UTC.
+			var timestamp = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(millis);
 			var timestampOffset = new DateTimeOffset(timestamp);
 			
 			return new VibeUserDateTime(timestampOffset.LocalDateTime, users.UserById(userId));

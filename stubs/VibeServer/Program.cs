@@ -54,7 +54,8 @@ namespace VibeServer
 					Write(ctx.Response, "text/plain", Encoding.UTF8.GetBytes("Unauthorized"));
 					return;
 				}
-				string path = ctx.Request.Url.AbsolutePath;
+				// The raw path, as Mono's Url unescapes '#' and cuts the name there.
+				string path = ctx.Request.RawUrl.Split('?')[0];
 				lock (_store.Lock)
 				{
 					if (path == "/soap")

@@ -156,6 +156,7 @@ namespace Novell.Collaboration.Vibe.Tests
 			Assert.Equal("Forecast", created.Title);
 			Assert.Equal("q3", created.Tags.Single().Label);
 			Assert.Equal("Reports", created.Location.Name);
+			Assert.Equal("Q&A #1.docx", _alice.CreateDocument(reports, "Q&A #1.docx", _file, null, CreateMode.CreateNew).Filename);
 
 			File.WriteAllText(_file, "second");
 			var dup = Assert.Throws<DuplicateFileException>(() => _alice.CreateDocument(reports, "forecast.docx", _file, null, CreateMode.Create));
