@@ -44,7 +44,11 @@ namespace Novell.Collaboration.GroupWise.Tests
 			manager.Update(account, updated);
 			Assert.Equal("changed", new AccountManager().Accounts.Single().Password);
 
-			manager.Remove(updated);
+			Account recased = AccountManager.Create("GroupWise", "Work", "gw.example.com", "JDoe", "changed", false);
+			manager.Update(updated, recased);
+			Assert.Equal("JDoe", new AccountManager().Accounts.Single().UserName);
+
+			manager.Remove(recased);
 			Assert.Empty(new AccountManager().Accounts);
 		}
 

@@ -503,8 +503,9 @@ namespace Novell.Collaboration.Core.Accounts
             if (replace != null)
             {
                 // The old entry is deleted only when its target name differs, meaning the type or
-                // id changed. When the name is the same, the write above has already replaced it.
-                if (cred.TargetName != AccountToTargetName(replace))
+                // id changed. When the name is the same, ignoring case as the store compares
+                // names, the write above has already replaced it.
+                if (!string.Equals(cred.TargetName, AccountToTargetName(replace), StringComparison.OrdinalIgnoreCase))
                 {
                     // caller expects the old credential to be deleted, we weren't able to overwrite it
                     this.Delete(replace);
