@@ -51,8 +51,8 @@ namespace Novell.Collaboration.UX
             {
                 if (_userpopup == null)
                 {
-                    // Built on first use, so the provider is read from whichever view model is
-                    // current then; a later model change does not rebuild the popup.
+                    // Built on first use with the current view model's provider; a model change
+                    // drops it, so a shared pane looks users up on the activated document's account.
                     _userpopup = new UserPopup(_model.Provider);
                     _userpopup.Placement = PlacementMode.Custom;
                     // Same placement as the version popup: right edges aligned, falling back to
@@ -79,6 +79,7 @@ namespace Novell.Collaboration.UX
             {
                 _model = null;
             }
+            _userpopup = null;
         }
 
         private void CanAddComment(object sender, CanExecuteRoutedEventArgs e) 

@@ -407,7 +407,8 @@ namespace Novell.Collaboration.OfficeAddin.App
 				}
 				PendingProvider provider = new PendingProvider(_uploadManager, account, this);
 				OpenDocument doc = OpenFromServer(provider, upload.Document.Id);
-				provider.RealProviderEstablished += real => Invoke(() => doc.Provider = real);
+				// A copy closed before its upload lands has no document left to take the provider.
+				provider.RealProviderEstablished += real => Invoke(() => { if (doc.Document != null) doc.Provider = real; });
 			}, Resources.Err_Opening_Pending_Document);
 		}
 

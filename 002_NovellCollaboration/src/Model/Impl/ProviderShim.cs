@@ -34,7 +34,11 @@ namespace Novell.Collaboration.Model.Impl
         /// </summary>
         public virtual UserBrief User { get { return new UserBriefImpl(_account.UserName); } }
         public virtual List<Folder> ReadFolders(string parentId) { return new List<Folder>(); }
-        public virtual List<Folder> ReadFoldersById(IEnumerable<string> folderIds) { return new List<Folder>(); }
+        /// <summary>
+        /// Throws rather than answering that none of the folders exist, so a provider without this
+        /// lookup keeps its recent places when they are refreshed.
+        /// </summary>
+        public virtual List<Folder> ReadFoldersById(IEnumerable<string> folderIds) { throw new NotSupportedException("Folders can't be read by id"); }
         public virtual List<DocumentBrief> ListDocuments(string folderId, string[] extensions) { return new List<DocumentBrief>(); }
         public virtual List<DocumentBrief> Search(string searchString, string[] extensions) { return new List<DocumentBrief>(); }
         /// <summary>
