@@ -20,8 +20,8 @@ namespace Novell.Collaboration.Utilities
 			int basesleepmillis = 1000;
 			int extrasleepmillis = 2000;
 
-			FileInfo currentProcess = new FileInfo(Assembly.GetExecutingAssembly().Location);
-			FileInfo loggerSetup = new FileInfo(Path.Combine(currentProcess.Directory.FullName, "logging.config"));
+			FileInfo thisAssemblyFile = new FileInfo(Assembly.GetExecutingAssembly().Location);
+			FileInfo loggerSetup = new FileInfo(Path.Combine(thisAssemblyFile.Directory.FullName, "logging.config"));
 			if (loggerSetup.Exists)
 			{
 				XmlConfigurator.Configure(loggerSetup);
@@ -58,12 +58,12 @@ namespace Novell.Collaboration.Utilities
 					if (fileInfo.Exists)
 					{
 						//try to delete the file
-						bool deletedDirectory = false;
+						bool deletedFile = false;
 						try
 						{
 							fileInfo.Delete();
 							_log.Debug("Successfully deleted file: " + fileInfo.FullName);
-							deletedDirectory = true;
+							deletedFile = true;
 						}
 						catch (Exception ex)
 						{
@@ -71,7 +71,7 @@ namespace Novell.Collaboration.Utilities
 							fileInfosToRetry.Add(fileInfo);
 
 						}
-						if (deletedDirectory)
+						if (deletedFile)
 						{
 							try
 							{
