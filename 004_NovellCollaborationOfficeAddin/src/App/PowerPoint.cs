@@ -19,8 +19,8 @@ namespace Novell.Collaboration.OfficeAddin.App
             _powerpoint = powerpoint;
             _powerpoint.WindowDeactivate += OnWindowDeactivate;
             _powerpoint.WindowActivate += OnWindowActivate;
-            _powerpoint.PresentationOpen += OnPresenationOpen;
-            _powerpoint.AfterPresentationOpen += OnOpenPresentation;
+            _powerpoint.PresentationOpen += OnPresentationOpen;
+            _powerpoint.AfterPresentationOpen += OnAfterPresentationOpen;
             _powerpoint.PresentationBeforeClose += OnPresentationBeforeClose;
             _powerpoint.PresentationBeforeSave += OnPresentationBeforeSave;
             _powerpoint.PresentationClose += OnPresentationClose;
@@ -144,12 +144,12 @@ namespace Novell.Collaboration.OfficeAddin.App
             DebugLog("OnWindowActivate: " + pres.Name);
             OnDocumentActivated(pres.FullName);
         }
-        private void OnPresenationOpen(Mop.Presentation pres)
+        private void OnPresentationOpen(Mop.Presentation pres)
         {
             DebugLog("OnPresenationOpen: " + pres.Name);
             OnDocumentOpened(pres.FullName);
         }
-        private void OnOpenPresentation(Mop.Presentation pres)
+        private void OnAfterPresentationOpen(Mop.Presentation pres)
         {
             DebugLog("OnOpenPresentation: " + pres.Name);
         }
