@@ -108,12 +108,11 @@ namespace Novell.Collaboration.OfficeAddin.App
 			MsWord.Document opendoc;
 			object missing = System.Type.Missing;
 			object filename = path;
-			object missingType = System.Type.Missing;
 			object readOnly = isreadonly; 
 			// Word's Open takes every argument by reference, so each optional one is passed as
 			// Type.Missing to keep Word's default; only the file name and read-only flag are set.
 			opendoc = _word.Documents.Open(ref filename,
-			                              ref missingType, /*ConfirmConversions*/
+			                              ref missing , /*ConfirmConversions*/
 			                              ref readOnly, 
 			                              ref missing , /*AddToRecentFiles*/
 			                              ref missing , /*PasswordDocument*/

@@ -107,9 +107,8 @@ namespace Novell.Collaboration.OfficeAddin.App
                 // Closes the hidden document without saving even if the comparison throws, so it
                 // is not left open in Word.
                 object doNotSaveChanges = false;
-                object emptyValue = System.Reflection.Missing.Value;
 
-                compareDoc.Close(ref doNotSaveChanges, ref emptyValue, ref emptyValue);
+                compareDoc.Close(ref doNotSaveChanges, ref missingValue, ref missingValue);
             }
         }
 
