@@ -43,19 +43,19 @@ namespace Novell.Collaboration.OfficeAddin.Localization
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            string productName = null;
+            string localized = null;
             try
             {
                 // Uses the resource manager's current UI culture and falls back to the neutral
                 // resources.
-                productName = Properties.Resources.ResourceManager.GetString(Key);
+                localized = Properties.Resources.ResourceManager.GetString(Key);
             }
             catch (Exception)
             {
             }
-            if (productName == null)
-                productName = "";
-            return productName;
+            if (localized == null)
+                localized = "";
+            return localized;
         }
         #endregion
     }
