@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using Mos = Microsoft.Office.Interop.Excel;
+using MsExcel = Microsoft.Office.Interop.Excel;
 using Novell.Collaboration.UX.Util;
 
 namespace Novell.Collaboration.OfficeAddin.App
@@ -12,9 +12,9 @@ namespace Novell.Collaboration.OfficeAddin.App
     /// </summary>
     internal class Excel : BaseOfficeApp
     {
-        private Mos.Application _excel;
+        private MsExcel.Application _excel;
 
-        public Excel(Mos.Application excel) : base("Excel")
+        public Excel(MsExcel.Application excel) : base("Excel")
         {
             _excel = excel;
             _excel.WorkbookOpen += OnWorkbookOpen;
@@ -33,10 +33,10 @@ namespace Novell.Collaboration.OfficeAddin.App
         /// Linear scan of the open workbooks; returns null when no workbook's FullName matches
         /// exactly, so the caller must handle a missing match.
         /// </summary>
-        protected Mos.Workbook WorkbookForPath(string path)
+        protected MsExcel.Workbook WorkbookForPath(string path)
         {
-            Mos.Workbook wb = null;
-            foreach (Mos.Workbook w in _excel.Workbooks)
+            MsExcel.Workbook wb = null;
+            foreach (MsExcel.Workbook w in _excel.Workbooks)
             {
                 if (w.FullName == path)
                 {
@@ -62,7 +62,7 @@ namespace Novell.Collaboration.OfficeAddin.App
 
         protected override void ActivateDocumentWindow(string path)
         {
-            Mos.Workbook workbook = WorkbookForPath(path);
+            MsExcel.Workbook workbook = WorkbookForPath(path);
             //activate the window
             if (workbook != null)
             {
@@ -86,7 +86,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         {
             // Only ReadOnly is set; every other optional argument is passed as Type.Missing so
             // Excel applies its defaults.
-            Mos.Workbook wb = _excel.Workbooks.Open(path, Type.Missing, isreadonly, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            MsExcel.Workbook wb = _excel.Workbooks.Open(path, Type.Missing, isreadonly, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             return new ExcelDocument(wb);
         }
 
@@ -133,41 +133,41 @@ namespace Novell.Collaboration.OfficeAddin.App
          * Event handlers
          ***********************************/
 
-        private void OnWorkbookOpen(Mos.Workbook wb)
+        private void OnWorkbookOpen(MsExcel.Workbook wb)
         {
             DebugLog("OnExcelWorkbookOpen: " + wb.Name);
             OnDocumentOpened(wb.FullName);
         }
-        private void OnWorkbookBeforeClose(Mos.Workbook wb, ref Boolean cancel)
+        private void OnWorkbookBeforeClose(MsExcel.Workbook wb, ref Boolean cancel)
         {
             DebugLog("OnWorkbookBeforeClose: " + wb.Name);
             OnDocumentBeforeClose(wb.FullName, ref cancel);
         }
 
-        private void OnWorkbookDeactivate(Mos.Workbook wb)
+        private void OnWorkbookDeactivate(MsExcel.Workbook wb)
         {
             DebugLog("OnExcelWorkbookDeactivate: " + wb.Name);
         }
-        private void OnWorkbookActivate(Mos.Workbook wb)
+        private void OnWorkbookActivate(MsExcel.Workbook wb)
         {
             DebugLog("OnExcelWorkbookActivate: " + wb.Name);
             OnDocumentActivated(wb.FullName);
         }
 
-        private void OnWindowDeactivate(Mos.Workbook wb, Mos.Window Wn)
+        private void OnWindowDeactivate(MsExcel.Workbook wb, MsExcel.Window Wn)
         {
             DebugLog("OnExcelWindowDeactivate: " + wb.Name);
         }
-        private void OnWindowActivate(Mos.Workbook wb, Mos.Window Wn)
+        private void OnWindowActivate(MsExcel.Workbook wb, MsExcel.Window Wn)
         {
             DebugLog("OnExcelWindowActivate");
         }
 
-        private void OnNewWorkbook(Mos.Workbook wb)
+        private void OnNewWorkbook(MsExcel.Workbook wb)
         {
             DebugLog("OnExcelNewWorkbook");
         }
-        private void OnWorkbookBeforeSave(Mos.Workbook wb, Boolean SaveAsUI, ref Boolean Cancel)
+        private void OnWorkbookBeforeSave(MsExcel.Workbook wb, Boolean SaveAsUI, ref Boolean Cancel)
         {
             DebugLog("OnDocumentBeforeSave: " + wb.Name);
             // Skipped for Save As dialogs and for saves another handler already cancelled, so only
@@ -175,13 +175,13 @@ namespace Novell.Collaboration.OfficeAddin.App
             if (!SaveAsUI && !Cancel)
                 OnDocumentBeforeSave(wb.FullName);
         }
-        private void OnWorkbookAfterSave(Mos.Workbook wb, bool success)
+        private void OnWorkbookAfterSave(MsExcel.Workbook wb, bool success)
         {
             DebugLog("OnWorkbookAfterSave: " + wb.Name + ", Success: " + success);
             // The success flag is passed on unchanged so failed saves are reported too.
             OnDocumentAfterSave(wb.FullName, success);
         }
-        private void OnWorkbookOpenProtected(Mos.ProtectedViewWindow ProtViewWindow)
+        private void OnWorkbookOpenProtected(MsExcel.ProtectedViewWindow ProtViewWindow)
         {
             DebugLog("OnWorkbookOpenProtected: " + ProtViewWindow.Workbook.FullName);
         }

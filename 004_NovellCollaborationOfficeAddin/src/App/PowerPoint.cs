@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using Mop = Microsoft.Office.Interop.PowerPoint;
+using MsPowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Novell.Collaboration.UX.Util;
 
 namespace Novell.Collaboration.OfficeAddin.App
@@ -12,9 +12,9 @@ namespace Novell.Collaboration.OfficeAddin.App
     /// </summary>
     internal class PowerPoint : BaseOfficeApp
     {
-        private Mop.Application _powerpoint;
+        private MsPowerPoint.Application _powerpoint;
 
-        public PowerPoint(Mop.Application powerpoint) : base("PowerPoint")
+        public PowerPoint(MsPowerPoint.Application powerpoint) : base("PowerPoint")
         {
             _powerpoint = powerpoint;
             _powerpoint.WindowDeactivate += OnWindowDeactivate;
@@ -44,7 +44,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         protected override void ActivateDocumentWindow(string path)
         {
             //attempt to activate the document
-            foreach(Mop.DocumentWindow w in _powerpoint.Windows)
+            foreach(MsPowerPoint.DocumentWindow w in _powerpoint.Windows)
             {
                 // Windows without a presentation are skipped; only the first window whose path
                 // matches exactly is activated, and nothing happens when none matches.
@@ -70,7 +70,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         {
             // Opens read-only as requested, not untitled, and with a window, so the presentation
             // becomes visible to the user.
-            Mop.Presentation pres = _powerpoint.Presentations.Open(path, isreadonly ? MsoTriState.msoTrue : MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+            MsPowerPoint.Presentation pres = _powerpoint.Presentations.Open(path, isreadonly ? MsoTriState.msoTrue : MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
             return new PowerPointDocument(pres);
         }
 
@@ -135,31 +135,31 @@ namespace Novell.Collaboration.OfficeAddin.App
         /***********************************
          * Event handlers
          ***********************************/
-        private void OnWindowDeactivate(Mop.Presentation pres, Mop.DocumentWindow Wn)
+        private void OnWindowDeactivate(MsPowerPoint.Presentation pres, MsPowerPoint.DocumentWindow Wn)
         {
             DebugLog("OnWindowDeactivate: " + pres.Name);
         }
-        private void OnWindowActivate(Mop.Presentation pres, Mop.DocumentWindow Wn)
+        private void OnWindowActivate(MsPowerPoint.Presentation pres, MsPowerPoint.DocumentWindow Wn)
         {
             DebugLog("OnWindowActivate: " + pres.Name);
             OnDocumentActivated(pres.FullName);
         }
-        private void OnPresentationOpen(Mop.Presentation pres)
+        private void OnPresentationOpen(MsPowerPoint.Presentation pres)
         {
             DebugLog("OnPresenationOpen: " + pres.Name);
             OnDocumentOpened(pres.FullName);
         }
-        private void OnAfterPresentationOpen(Mop.Presentation pres)
+        private void OnAfterPresentationOpen(MsPowerPoint.Presentation pres)
         {
             DebugLog("OnOpenPresentation: " + pres.Name);
         }
-        private void OnPresentationBeforeClose(Mop.Presentation pres, ref Boolean cancel)
+        private void OnPresentationBeforeClose(MsPowerPoint.Presentation pres, ref Boolean cancel)
         {
             DebugLog("PowerPoint.OnPresentationClose: " + pres.Name);
             OnDocumentBeforeClose(pres.FullName, ref cancel);
         }
 
-        private void OnPresentationBeforeSave(Mop.Presentation pres, ref Boolean Cancel)
+        private void OnPresentationBeforeSave(MsPowerPoint.Presentation pres, ref Boolean Cancel)
         {
             DebugLog("OnDocumentBeforeSave: " + pres.Name);
             // Saves already cancelled by another handler are not passed on; unlike Excel, Save As
@@ -170,7 +170,7 @@ namespace Novell.Collaboration.OfficeAddin.App
         // NB: This event is not very reliable.  If it is called more than once
         // with the same path, we will display the same message more than once for
         // the same event.
-        private void OnPresentationClose(Mop.Presentation pres)
+        private void OnPresentationClose(MsPowerPoint.Presentation pres)
         {
             // cancel starts as false and is handed to the shared before-close logic, which may set
             // it.
@@ -181,12 +181,12 @@ namespace Novell.Collaboration.OfficeAddin.App
             if (!cancel)
                 OnDocumentClosed(pres.FullName);
         }
-        private void OnNewPresentation(Mop.Presentation pres)
+        private void OnNewPresentation(MsPowerPoint.Presentation pres)
         {
             DebugLog("OnNewPresentation");
         }
 
-        private void OnPresentationOpenProtected(Mop.ProtectedViewWindow ProtViewWindow)
+        private void OnPresentationOpenProtected(MsPowerPoint.ProtectedViewWindow ProtViewWindow)
         {
             DebugLog("OnPresentationOpenProtected: " + ProtViewWindow.Presentation.FullName);
         }
