@@ -34,7 +34,6 @@ namespace Novell.Collaboration.Core.Recent
 
       for (int i = _items.Count - 1; i >= _maxrecent; i--)
       {
-        RecentItemType removed = _items[i];
         _items.RemoveAt(i);
       }
     }

@@ -21,7 +21,6 @@ namespace Novell.Collaboration.Core.Recent
     {
       // Only the account and location ids matter for the lookup, so the timestamp here acts just
       // as the new access time.
-      var updated = new RecentLocation(provider, location, DateTime.Now);
       return Update(new RecentLocation(provider, location, DateTime.Now));
     }
 
