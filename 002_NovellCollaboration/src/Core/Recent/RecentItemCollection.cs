@@ -124,14 +124,14 @@ namespace Novell.Collaboration.Core.Recent
     {
       // Remove
 
-      int index = _items.RemoveAll(doc => doc.Key == @remove.Key);
+      int removed = _items.RemoveAll(doc => doc.Key == @remove.Key);
 
       // Raised even when nothing matched, so listeners may save with no change.
       if (CollectionChanged != null)
         CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 
       // RemoveAll returns a count, so true means at least one entry went.
-      return index > 0;
+      return removed > 0;
     }
 
     #endregion
