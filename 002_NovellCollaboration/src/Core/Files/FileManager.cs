@@ -181,17 +181,17 @@ namespace Novell.Collaboration.Core.Files
         protected void CleanupFiles()
         {
             // detect which are still in use and remove them from the list. we'll try again later
-            List<ManagedFile> cleaned = new List<ManagedFile>();
+            List<ManagedFile> remaining = new List<ManagedFile>();
             // Files whose deletion fails stay on the list so a later pass can retry them.
             foreach (ManagedFile file in _closed)
             {
                 if (!CleanupFile(file))
                 {
-                    cleaned.Add(file);
+                    remaining.Add(file);
                 }
             }
             _closed.Clear();
-            _closed.AddRange(cleaned);
+            _closed.AddRange(remaining);
         }
 
         protected bool CleanupFile(ManagedFile entry)
