@@ -170,7 +170,7 @@ namespace Novell.Collaboration.Core.Accounts
                     {
                         // Native attributes form a contiguous array, so element i sits at base + i
                         // * struct size.
-                        pAttr = (IntPtr)native.Attributes + i * Marshal.SizeOf(typeof(CREDENTIAL_ATTRIBUTE));
+                        pAttr = native.Attributes + i * Marshal.SizeOf(typeof(CREDENTIAL_ATTRIBUTE));
                         managed.Attributes[i] = NativeToManaged((CREDENTIAL_ATTRIBUTE)Marshal.PtrToStructure(pAttr, typeof(CREDENTIAL_ATTRIBUTE)));
                     }
                 }
@@ -234,7 +234,7 @@ namespace Novell.Collaboration.Core.Accounts
                     
                     for (int i = 0; i < numAttributes; i++)
                     {
-                        IntPtr pAttr = (IntPtr)native.Attributes + i * Marshal.SizeOf(typeof(CREDENTIAL_ATTRIBUTE));
+                        IntPtr pAttr = native.Attributes + i * Marshal.SizeOf(typeof(CREDENTIAL_ATTRIBUTE));
                         CREDENTIAL_ATTRIBUTE attr = ManagedToNative(managed.Attributes[i], native.Attributes, ref offset);
                         Marshal.StructureToPtr(attr, pAttr, false);
                     }
