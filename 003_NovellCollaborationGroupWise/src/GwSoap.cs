@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using Novell.Collaboration.GroupWise.Service;
 using Novell.Collaboration.Model.Exceptions;
-using GwDocument = Novell.Collaboration.GroupWise.Service.Document;
 using Version = Novell.Collaboration.GroupWise.Service.Version;
 using Path = System.IO.Path;
 

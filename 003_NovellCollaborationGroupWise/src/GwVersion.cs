@@ -1,6 +1,5 @@
 using System;
 
-using GwDocument = Novell.Collaboration.GroupWise.Service.Document;
 using Version = Novell.Collaboration.GroupWise.Service.Version;
 using Novell.Collaboration.Model;
 using Novell.Collaboration.Model.Impl;
