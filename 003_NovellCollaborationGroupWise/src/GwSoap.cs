@@ -96,9 +96,7 @@ namespace Novell.Collaboration.GroupWise
         {
             IEnumerable<Folder> folders = null;
             // A null parent lists from the "folders" container.
-            var parentA = parent ?? "folders";
-
-            var res = _gw.getFolderListRequest(new getFolderListRequest() { parent = parentA });
+            var res = _gw.getFolderListRequest(new getFolderListRequest() { parent = parent ?? "folders" });
             if (res.status.code != 0) {
                 throw new GroupWiseServiceException(res.status);
             }
