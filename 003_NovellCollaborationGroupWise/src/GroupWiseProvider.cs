@@ -326,12 +326,10 @@ namespace Novell.Collaboration.GroupWise {
 			// We now do open/save from Word. Strangely, this doesn't change the extension of the document.
 			// This was true prior to this change too, and the "extension don't match warning" is something every
 			// other provider can suffer and is probably not a symptom of the version number error.
-			GwSoap soap = this._gw; {
-				Service.Version update = new Service.Version() {
-					filename = Path.GetExtension(filepath).TrimStart('.'),
-				};
-				soap.ModifyItem(id.VersionId, null, update, null);
-			}
+			Service.Version update = new Service.Version() {
+				filename = Path.GetExtension(filepath).TrimStart('.'),
+			};
+			_gw.ModifyItem(id.VersionId, null, update, null);
 		}
 
 		public override ICollection<Folder> GetDefaultSaveLocations() {
