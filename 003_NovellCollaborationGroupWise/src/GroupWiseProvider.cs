@@ -250,8 +250,8 @@ namespace Novell.Collaboration.GroupWise {
 					// The read overwrites requested with the count actually returned, so it is
 					// reset before every call.
 					requested = SEARCH_BATCH_SIZE;
-					int limit;
-					items = _gw.ReadCursor(ref cursor, id.Id, filter, ref requested, out limit, true, CursorSeek.current);
+					int offset;
+					items = _gw.ReadCursor(ref cursor, id.Id, filter, ref requested, out offset, true, CursorSeek.current);
 					docs.AddRange(items.Select((i) => new GwDocumentRef(i as DocumentRef)));
 				} while (requested == SEARCH_BATCH_SIZE);
 			} finally {
