@@ -37,7 +37,7 @@ namespace Novell.Collaboration.GroupWise
 		
 		// Export enum compatability
 		public const VersionType Current = VersionType.Current;
-		public const VersionType Officical = VersionType.Official;
+		public const VersionType Official = VersionType.Official;
 		public const VersionType Specific = VersionType.Specific;
 		
 #endregion
