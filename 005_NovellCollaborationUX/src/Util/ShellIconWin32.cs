@@ -23,9 +23,8 @@ namespace Novell.Collaboration.UX.Util
         {
             SHFILEINFO psfi = new SHFILEINFO();
             uint cbFileInfo = (uint) Marshal.SizeOf(psfi);
-            // 272 is SHGFI_ICON | SHGFI_USEFILEATTRIBUTES (256 + 16). OR-ing in 1 selects the
-            // small icon; 0 selects the large one.
-            uint uFlags = 272 | (large ? ((uint) 0) : ((uint) 1));
+            // OR-ing in SHGFI_SMALLICON selects the small icon; SHGFI_LARGEICON (0) the large one.
+            uint uFlags = SHGFI_ICON | SHGFI_USEFILEATTRIBUTES | (large ? SHGFI_LARGEICON : SHGFI_SMALLICON);
             // With USEFILEATTRIBUTES the file need not exist; 0x100 is the attribute value passed
             // with the name.
             SHGetFileInfo(filename, 0x100, ref psfi, cbFileInfo, uFlags);
