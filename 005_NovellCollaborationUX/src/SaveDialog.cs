@@ -46,12 +46,11 @@ namespace Novell.Collaboration.UX
             CommandManager.InvalidateRequerySuggested();
             if ((e.AddedItems.Count > 0) && (e.AddedItems[0] is ViewModel.SaveLocation.BrowseLocation))
             {
-                SelectFolder folder = new SelectFolder(this._model.Provider);
-                folder.Owner = this;
-                bool? nullable = folder.ShowDialog();
-                if (nullable.HasValue && nullable.Value)
+                SelectFolder dlg = new SelectFolder(this._model.Provider);
+                dlg.Owner = this;
+                if (dlg.ShowDialog() == true)
                 {
-                    this._model.SetBrowseLocation(this._model.Provider, folder.Folder);
+                    this._model.SetBrowseLocation(this._model.Provider, dlg.Folder);
                 }
                 else
                 {
@@ -63,14 +62,13 @@ namespace Novell.Collaboration.UX
         private void OnShowAdditionalProperties(object sender, RoutedEventArgs e)
         {
             ToggleButton button = sender as ToggleButton;
-            bool? isChecked = button.IsChecked;
-            bool isExpanding = isChecked.Value;
+            bool isExpanding = button.IsChecked.Value;
             bool isManualSize = base.SizeToContent == SizeToContent.Manual;
             if (isExpanding)
             {
                 if (isManualSize)
                 {
-                    this._collapseHeight = new double?(base.Height);
+                    this._collapseHeight = base.Height;
                 }
                 if (this._expandHeight.HasValue)
                 {
@@ -86,7 +84,7 @@ namespace Novell.Collaboration.UX
             {
                 if (isManualSize)
                 {
-                    this._expandHeight = new double?(base.Height);
+                    this._expandHeight = base.Height;
                 }
                 if (this._collapseHeight.HasValue)
                 {
