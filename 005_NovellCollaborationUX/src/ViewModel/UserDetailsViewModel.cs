@@ -28,11 +28,11 @@ namespace Novell.Collaboration.UX.ViewModel
 			= DependencyProperty.Register ("User",
 				typeof (UserBrief),
 				typeof (UserDetailsViewModel),
-				new PropertyMetadata (null, new PropertyChangedCallback (OnUserIdChanged)));
+				new PropertyMetadata (null, new PropertyChangedCallback (OnUserChanged)));
 
-		private static void OnUserIdChanged (DependencyObject obj, DependencyPropertyChangedEventArgs e)
+		private static void OnUserChanged (DependencyObject obj, DependencyPropertyChangedEventArgs e)
 		{
-			((UserDetailsViewModel)obj).OnUserIdChanged (e.NewValue as UserBrief, e.OldValue as UserBrief);
+			((UserDetailsViewModel)obj).OnUserChanged (e.NewValue as UserBrief, e.OldValue as UserBrief);
 		}
 
 		public UserBrief User
@@ -67,7 +67,7 @@ namespace Novell.Collaboration.UX.ViewModel
         /// A full User is shown at once. A brief only starts a load when it names a different user
         /// than the loaded one. Re-setting the same brief does not reload.
         /// </summary>
-        void OnUserIdChanged (UserBrief newValue, UserBrief oldValue)
+        void OnUserChanged (UserBrief newValue, UserBrief oldValue)
 		{
             if (newValue is User)
             {
