@@ -9,7 +9,7 @@ namespace Novell.Collaboration.UX
 		public static RoutedCommand Accept = new RoutedCommand();
 
 		public delegate void EditorChangesAcceptedHandler(Editor editor);
-		private EditorChangesAcceptedHandler ah = null;
+		private EditorChangesAcceptedHandler _accepted = null;
 		
 		public EditDialog()
 		{
@@ -24,8 +24,8 @@ namespace Novell.Collaboration.UX
 		public event EditorChangesAcceptedHandler EditorChangesAccepted
 		{
 			// Explicit accessors keep handlers in one private delegate that OnAccept invokes.
-			add { ah = (EditorChangesAcceptedHandler)System.Delegate.Combine(ah, value); }
-			remove { ah = (EditorChangesAcceptedHandler)System.Delegate.Remove(ah, value); }
+			add { _accepted = (EditorChangesAcceptedHandler)System.Delegate.Combine(_accepted, value); }
+			remove { _accepted = (EditorChangesAcceptedHandler)System.Delegate.Remove(_accepted, value); }
 		}
 
 		private void CanAccept(object sender, CanExecuteRoutedEventArgs e)
@@ -38,8 +38,8 @@ namespace Novell.Collaboration.UX
 		private void OnAccept(object sender, ExecutedRoutedEventArgs e)
 		{
 			// Listeners run before Close, so they can still read the editor's fields.
-			if (ah != null)
-				ah(this.Editor);
+			if (_accepted != null)
+				_accepted(this.Editor);
 
 			this.Close();
 		}
