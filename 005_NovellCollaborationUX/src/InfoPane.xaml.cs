@@ -163,9 +163,9 @@ namespace Novell.Collaboration.UX
             if (source != null)
             {
                 // convert from pixels to device independent units (standard measure for dpi is 96 pixels per inch)
-                Point ul = new System.Windows.Point(96.0 * source.CompositionTarget.TransformToDevice.M11, 96.0 * source.CompositionTarget.TransformToDevice.M22);
-                dlg.Left = p.X * 96.0 / ul.X;
-                dlg.Top = p.Y * 96.0 / ul.Y;
+                Point dpi = new System.Windows.Point(96.0 * source.CompositionTarget.TransformToDevice.M11, 96.0 * source.CompositionTarget.TransformToDevice.M22);
+                dlg.Left = p.X * 96.0 / dpi.X;
+                dlg.Top = p.Y * 96.0 / dpi.Y;
             }
             else
             {
