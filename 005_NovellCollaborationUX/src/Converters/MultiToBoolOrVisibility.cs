@@ -64,7 +64,7 @@ namespace Novell.Collaboration.UX.Converters
 		{
 			
 			object ret = false;
-			bool? ret2 = null;
+			bool? combined = null;
 			bool v;
 			bool[] iteminv = _iteminversion;
 
@@ -95,29 +95,29 @@ namespace Novell.Collaboration.UX.Converters
 				if (iteminv != null && i < iteminv.Length && iteminv[i])
 					v = !v;
 
-				if (ret2 != null)
+				if (combined != null)
 				{
 					if (_conjunction)
-						ret2 = ret2.Value && v;
+						combined = combined.Value && v;
 					else
-						ret2 = ret2.Value || v;
+						combined = combined.Value || v;
 				}
 				else
-					ret2 = v;
+					combined = v;
 			}
 
 			// With no values the result is false before Invert is applied, so an empty list with
 			// Invert gives true.
-			if (ret2 == null)
-				ret2 = false;
+			if (combined == null)
+				combined = false;
 
 			if (_invert)
-				ret2 = !ret2;
+				combined = !combined;
 
 			if (targetType == typeof(Visibility))
-				ret = (ret2.Value) ? Visibility.Visible : Visibility.Collapsed;
+				ret = (combined.Value) ? Visibility.Visible : Visibility.Collapsed;
 			else
-				ret = ret2;
+				ret = combined;
 
 			return ret;
 		}
